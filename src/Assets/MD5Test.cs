@@ -1,0 +1,25 @@
+using System.Text;
+using System.Security.Cryptography;
+ 
+public class MD5Test
+{
+    public static string Md5Sum(string strToEncrypt)
+    {
+        UTF8Encoding ue = new UTF8Encoding();
+        byte[] bytes = ue.GetBytes(strToEncrypt);
+ 
+        // hash bytes
+        MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+        byte[] hashBytes = md5.ComputeHash(bytes);
+ 
+        // Convert the hash bytes to a string (base 16)
+        string hashString = "";
+ 
+        for (int i = 0; i < hashBytes.Length; i++)
+        {
+            hashString += System.Convert.ToString(hashBytes[i], 16).PadLeft(2, '0');
+        }
+ 
+        return hashString.PadLeft(32, '0');
+    }
+}

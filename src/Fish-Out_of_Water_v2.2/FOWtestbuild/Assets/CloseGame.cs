@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class CloseGame : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            Application.Quit();
+        }
+    }
+}
