@@ -25,7 +25,6 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
         public void SendMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(m, v, o);
         public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, null, o);
-        public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(m, v, o);
     }
 
     public enum Space { World, Self }
@@ -59,12 +58,9 @@ namespace UnityEngine
             set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 up => rotation * Vector3.up;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 TransformPoint(Vector3 p) => parentT is null && localScale == Vector3.one ? position + rotation * p : position + rotation * Vector3.Scale(lossyScale, p);
 
         public void Translate(Vector3 d, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? rotation * d : d;
         public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
@@ -74,7 +70,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
         }
         public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-        public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -95,8 +90,6 @@ namespace UnityEngine
             else if (running is null && go.Running) Host.Activate(go);
         }
         public void SetAsFirstSibling() { if (parentT is not null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
-        public void SetAsLastSibling() { if (parentT is not null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-        public int GetSiblingIndex() => parentT is null ? 0 : parentT.children.IndexOf(this);
         public Transform Find(string path)
         {
             var t = this;
@@ -104,7 +97,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) => Find(path);
-        public bool IsChildOf(Transform p) => this == p || parentT is not null && parentT.IsChildOf(p);
     }
 
     public class Behaviour : Component
@@ -170,7 +162,5 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public class WaitUntil : CustomYieldInstruction { readonly Func<bool> f; public WaitUntil(Func<bool> f) => this.f = f; public override bool keepWaiting => !f(); }
-    public class WaitWhile : CustomYieldInstruction { readonly Func<bool> f; public WaitWhile(Func<bool> f) => this.f = f; public override bool keepWaiting => f(); }
-    public class AsyncOperation : YieldInstruction { public bool isDone = true; public float progress = 1; public bool allowSceneActivation = true; }
+    public class AsyncOperation : YieldInstruction { }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
     public class PolygonCollider2D : Collider2D { public Vector2[] points = new Vector2[0]; }
     public class EdgeCollider2D : Collider2D { public Vector2[] points = new Vector2[0]; }
-    public class Collider : Component { public bool enabled = true, isTrigger; }
+    public class Collider : Component { }
 
     public struct ContactPoint2D { public Vector2 point, normal; public Collider2D collider, otherCollider; }
     public class Collision2D
@@ -93,7 +93,6 @@ namespace UnityEngine
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100;
-        public Bounds bounds => new(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
             new() { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
     }
@@ -104,7 +103,6 @@ namespace UnityEngine
         public int sortingOrder, sortingLayerID;
         public string sortingLayerName = "Default";
         public Material sharedMaterial { get => material; set => material = value; }
-        public Bounds bounds => new(transform.position, transform.lossyScale);
     }
     public class SpriteRenderer : Renderer
     {
@@ -164,15 +162,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float volumeScale = 1) { if (c is null) return; start = Time.unscaledTime; end = Math.Max(end, start + c.length); }
         public void Stop() => start = end = -1;
         public void Pause() => Stop();
-    }
-
-    public class ParticleSystem : Component
-    {
-        public int Emitted;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void Emit(int count) => Emitted += count;
     }
 
     public class Font : Object { public Font() { } public Font(string name) => this.name = name; }

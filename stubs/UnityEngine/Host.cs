@@ -108,7 +108,19 @@ namespace UnityEngine
         {
             foreach (var g in GameObject.all.ToList()) if (g.transform.parent is null && !g.keep && !g.asset) DestroyNow(g);
             active = new Scene { name = name, buildIndex = index };
-            SceneManager.sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            Build(() => SceneManager.sceneLoaded?.Invoke(active, LoadSceneMode.Single));
+        }
+
+        /// <summary>Runs build with messages held back, as in a scene being loaded: the objects it makes get Awake/OnEnable
+        /// afterwards, in creation order, once all of them exist (so fields set after AddComponent are there for Awake).</summary>
+        public static void Build(Action build)
+        {
+            var before = new HashSet<GameObject>(GameObject.all);
+            quiet++;
+            try { build(); } finally { quiet--; }
+            if (quiet == 0)
+                foreach (var g in GameObject.all.Where(g => !before.Contains(g)).ToList())
+                    if (g.Running && (g.transform.parent is null || before.Contains(g.transform.parent.go))) Activate(g);
         }
 
         // ---- lifecycle ----
@@ -131,8 +143,11 @@ namespace UnityEngine
         internal static void Activate(GameObject go)
         {
             foreach (var t in go.transform.Subtree().ToList())
+            {
+                foreach (var a in t.go.comps.OfType<AudioSource>()) if (a.playOnAwake && a.enabledValue && t.go.Running && !a.isPlaying) a.Play();
                 foreach (var mb in t.go.comps.OfType<MonoBehaviour>().ToList())
                     if (!mb.destroyed && t.go.Running) { if (!mb.awoken) Awaken(mb); else if (mb.enabledValue) SetEnabled(mb, true); }
+            }
         }
 
         internal static List<MonoBehaviour> Collect(GameObject go) =>
@@ -271,7 +286,6 @@ namespace UnityEngine
         public static int frameCount => Host.frameCount;
         public static float timeScale { get => Host.timeScale; set => Host.timeScale = value; }
         public static float fixedDeltaTime { get => Host.fixedDeltaTime; set => Host.fixedDeltaTime = value; }
-        public static float fixedTime => Host.time;
     }
 }
 
@@ -281,19 +295,14 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() => buildIndex >= 0;
-        public bool isLoaded => true;
     }
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
     public static class SceneManager
     {
         public static UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static Scene GetActiveScene() => Host.active;
-        public static int sceneCountInBuildSettings => Host.BuildScenes.Length;
         public static void LoadScene(string sceneName) => Host.RequestScene(Array.IndexOf(Host.BuildScenes, sceneName));
         public static void LoadScene(int sceneBuildIndex) => Host.RequestScene(sceneBuildIndex);
-        public static AsyncOperation LoadSceneAsync(string sceneName) { LoadScene(sceneName); return new AsyncOperation(); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LoadScene(sceneBuildIndex); return new AsyncOperation(); }
     }
 }
 

@@ -14,8 +14,6 @@ namespace UnityEngine
         readonly int id = ++nextId;
         string objName = "";
         public virtual string name { get => objName; set => objName = value; }
-        public HideFlags hideFlags;
-        public int GetInstanceID() => id;
         public override string ToString() => name;
 
         static bool Alive(Object o) => o is not null && !o.destroyed;
@@ -57,7 +55,7 @@ namespace UnityEngine
             if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
             else if (worldStays) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
             Host.quiet--;
-            if (root.Running) Host.Activate(root);
+            if (root.Running && Host.quiet == 0) Host.Activate(root);
             return (T)map[original];
         }
 
@@ -86,7 +84,7 @@ namespace UnityEngine
                 bool engine = ty.Assembly == typeof(Object).Assembly;
                 foreach (var f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!engine && (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>))) continue;
                     if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) { f.SetValue(to, Activator.CreateInstance(f.FieldType)); continue; }
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
@@ -138,8 +136,9 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeSelfValue) return;
-            var running = Running ? Host.Collect(this) : null;
+            var running = Running && Host.quiet == 0 ? Host.Collect(this) : null;
             activeSelfValue = value;
+            if (Host.quiet > 0) return;
             if (running is not null) Host.Disable(running);
             else if (Running) Host.Activate(this);
         }
@@ -152,7 +151,7 @@ namespace UnityEngine
                 if (!r.m_Type0.IsAbstract && GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(t, true);
             c.go = this; comps.Add(c);
-            if (Running && c is MonoBehaviour mb) Host.Awaken(mb);
+            if (Running && Host.quiet == 0 && c is MonoBehaviour mb) Host.Awaken(mb);
             return c;
         }
 
@@ -190,10 +189,6 @@ namespace UnityEngine
             if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var t in transform.Subtree().ToList()) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
 
         public static GameObject Find(string name)
         {
@@ -208,10 +203,8 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) => Live().FirstOrDefault(g => g.tagValue == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Live().Where(g => g.tagValue == tag).ToArray();
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -125,7 +125,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => OpenedURLs.Add(url);
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static int targetFrameRate = -1;
-        public static string persistentDataPath => Path.GetDirectoryName(Path.Combine(Environment.GetEnvironmentVariable("GTB_PREFS_DIR") ?? Path.GetTempPath(), "x"));
     }
 
     public static class Debug
@@ -174,8 +173,6 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type requiredComponent) => m_Type0 = requiredComponent; }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
     public class GUIStyleState { public Color textColor; }
     public class GUIStyle { public TextAnchor alignment; public int fontSize; public GUIStyleState normal = new(); }

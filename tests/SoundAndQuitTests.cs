@@ -1,0 +1,187 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using static MenuExtrasTests;
+
+/// <summary>Jobs 23 (quit) and 24 (music and sounds).</summary>
+public class SoundAndQuitTests : GameTest, IDisposable
+{
+    void IDisposable.Dispose() { var ex = Host.Exceptions.Select(e => e.ToString()).ToList(); Dispose(); Assert.Empty(ex); }
+
+    public SoundAndQuitTests()
+    {
+        SoundScript.instance = null;
+        AlertDialog.Shown = null;
+    }
+
+    // ---- job 23: quit ----
+    static Letterboxing CameraWithLetterboxing()
+    {
+        Letterboxing box = null;
+        Host.Build(() => { MainCamera(); box = Camera.main.gameObject.AddComponent<Letterboxing>(); });
+        return box;
+    }
+
+    [Fact]
+    public void Back_key_asks_the_channel_sdk_and_its_exit_dialog_quits_on_confirm()
+    {
+        CameraWithLetterboxing();
+        Host.Step();
+        Input.SetKey(KeyCode.Escape, true);
+        Host.Step();
+        Input.SetKey(KeyCode.Escape, false);
+
+        var dialog = AlertDialog.Shown; // the channel has no dialog of its own ("1"): the game shows one
+        Assert.Equal(("退出游戏", "确定退出游戏?", "退出", "取消"), (dialog.title, dialog.message, dialog.positiveText, dialog.negativeText));
+        Assert.False(Application.QuitCalled);
+        dialog.PressPositive();
+        Assert.True(Application.QuitCalled);
+    }
+
+    [Theory]
+    [InlineData("{\"result\":\"0\",\"data\":\"true\"}", false, true)]
+    [InlineData("{\"result\":\"0\",\"data\":\"false\"}", false, false)]
+    [InlineData("{\"result\":\"1\",\"data\":\"\"}", true, false)] // cancel in the game's dialog
+    public void Exit_answer_quits_only_when_confirmed(string answer, bool dialog, bool quits)
+    {
+        var box = CameraWithLetterboxing();
+        box.ExitResult(answer);
+        Assert.Equal(dialog, AlertDialog.Shown != null);
+        AlertDialog.Shown?.PressNegative();
+        Assert.Equal(quits, Application.QuitCalled);
+    }
+
+    [Fact]
+    public void Close_game_screen_quits_on_a_tap()
+    {
+        Host.Build(() => Go("CloseGame").AddComponent<CloseGame>());
+        Host.Step(3);
+        Assert.False(Application.QuitCalled);
+        Input.SetTouches(new Touch { phase = TouchPhase.Began });
+        Host.Step();
+        Assert.True(Application.QuitCalled);
+    }
+
+    // ---- job 24: music and sounds ----
+    static void MusicScene(string scene, string clip) => OnScene(scene, () =>
+    {
+        var music = Sound(clip, 120, null, true);
+        music.loop = true;
+        music.volume = 0.8f;
+        var s = music.gameObject.AddComponent<SoundScript>();
+        s.gamemusic = music;
+        s.startsounds = new[] { Sound("PageStart").gameObject };
+        s.endsounds = new[] { Sound("PageEnd").gameObject };
+    });
+
+    static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Host.Step(2);
+    }
+
+    [Fact]
+    public void One_music_player_plays_on_across_levels_and_fades_back()
+    {
+        MusicScene("Baby1", "LevelTheme");
+        MusicScene("Baby2", "LevelTheme");
+        MusicScene("ChildBoss", "BossTheme");
+        Host.StartScene("Baby1");
+        Host.Step();
+        var player = SoundScript.instance;
+        Assert.True(player.gamemusic.isPlaying);
+
+        player.MusicFade(); // menus over the level
+        player.MusicFade();
+        Assert.Equal(0.05f, player.gamemusic.volume, 4);
+        player.MusicFadeBack();
+        Assert.Equal(0.8f, player.gamemusic.volume, 4);
+
+        Load("Baby2");
+        Assert.Same(player, SoundScript.instance);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SoundScript>());
+        Assert.True(player.gamemusic.isPlaying);
+
+        Load("ChildBoss"); // another tune: the new player takes over
+        Assert.False(player);
+        Assert.Equal("BossTheme", SoundScript.instance.gamemusic.clip.name);
+        Assert.True(SoundScript.instance.gamemusic.isPlaying);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SoundScript>());
+    }
+
+    [Fact]
+    public void Stopped_music_resumes_on_the_kept_player_in_the_next_level()
+    {
+        MusicScene("Baby1", "LevelTheme");
+        MusicScene("Baby2", "LevelTheme");
+        Host.StartScene("Baby1");
+        Host.Step();
+        var player = SoundScript.instance;
+        player.MusicOff();
+        Load("Baby2");
+        Assert.Same(player, SoundScript.instance);
+        Assert.True(player.gamemusic.isPlaying);
+    }
+
+    [Fact]
+    public void Faded_music_comes_back_to_full_volume_in_the_next_level()
+    {
+        MusicScene("Baby1", "LevelTheme");
+        MusicScene("Baby2", "LevelTheme");
+        Host.StartScene("Baby1");
+        Host.Step();
+        SoundScript.instance.MusicZeroVolume();
+        Load("Baby2");
+        Assert.Equal(0.8f, SoundScript.instance.gamemusic.volume);
+    }
+
+    static HandSounds HandSoundsOf(int age)
+    {
+        HandSounds s = null;
+        Host.Build(() =>
+        {
+            var g = Go("Sounds");
+            s = g.AddComponent<HandSounds>();
+            s.age1baby2kid3adult4oldie = age;
+            GameObject[] Many(string n) => Enumerable.Range(0, 3).Select(i => Sound(n + i, 30, g).gameObject).ToArray();
+            (s.sodaopen, s.sodadrink, s.sodaenjoy) = (Many("open"), Many("drink"), Many("enjoy"));
+            Sound("WineSound", 30); Sound("PourSound", 30); Sound("SLURPS", 30);
+        });
+        return s;
+    }
+
+    static string Playing() => string.Join(" ", UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying)
+        .Select(a => a.name.TrimEnd('0', '1', '2')));
+
+    [Theory]
+    [InlineData(1, "enjoy", "enjoy", "enjoy")] // a baby only enjoys
+    [InlineData(3, "open", "open drink", "open drink enjoy")]
+    [InlineData(6, "", "drink", "drink enjoy")] // no opening sound past age 5
+    [InlineData(42, "WineSound", "WineSound PourSound", "WineSound PourSound")]
+    [InlineData(1515, "SLURPS", "SLURPS", "SLURPS")]
+    public void Bottle_sounds_follow_the_hands_age(int age, string atOnce, string after04, string after14)
+    {
+        var sounds = HandSoundsOf(age);
+        Host.Step();
+        sounds.PlayBottleOpenSound();
+        Assert.Equal(atOnce, Playing());
+        Host.RunFor(0.55f);
+        Assert.Equal(after04, Playing());
+        Host.RunFor(1f);
+        Assert.Equal(after14, Playing());
+        Assert.Equal(age == 1 ? "enjoy0" : null, age == 1 ? UnityEngine.Object.FindObjectsOfType<AudioSource>().Single(a => a.isPlaying).name : null);
+    }
+
+    [Fact]
+    public void Fps_display_shows_the_frame_time_and_rate()
+    {
+        Host.Build(() => Go("FPS").AddComponent<FPSDisplay>());
+        Host.Step(200);
+        Assert.Equal(new[] { "16.7 ms (60 fps)" }, GUI.Labels);
+        Time.timeScale = 0.5f;
+        Host.Step(200);
+        Assert.Equal(new[] { "8.3 ms (120 fps)" }, GUI.Labels);
+    }
+}
