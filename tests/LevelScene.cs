@@ -20,7 +20,7 @@ public class LevelScene
     public static int Needed;
 
     public Scene Scene;
-    public GameObject Canvas, ScoreBoard, Cam, Spawn, Bottle, Ads, Sounds, PauseImage, NextButton;
+    public GameObject Canvas, ScoreBoard, Wall, Cam, Spawn, Bottle, Ads, Sounds, PauseImage, NextButton;
     public PointsScript Points;
     public ScoreBoardScript Board;
     public FriendTaulu[] Top = new FriendTaulu[3];
@@ -103,13 +103,14 @@ public class LevelScene
     {
         Extras = extras;
         Needed = needed;
-        SceneManager.sceneLoaded += (s, m) => { if (s.buildIndex >= 14 && s.buildIndex <= 58) Build(s); };
+        SceneManager.sceneLoaded += (s, m) => { if (s.buildIndex >= 14 && (s.buildIndex < 59 || s.buildIndex > 61)) Build(s); };
         SceneManager.LoadScene(sceneName);
         Host.Step();
         return Current;
     }
 
-    /// <summary>The intro page's "Play!" (Next) button, then a tap once the level is ready, as the player starts a level.</summary>
+    /// <summary>The intro page's "Play!" (Next) button, then a tap once the level is ready, as the player starts a level;
+    /// returns when the arm moves and can be steered.</summary>
     public void StartPlaying()
     {
         Host.RunUntil(() => Roll != null && TextNext.text.StartsWith("Play"), 600);
@@ -118,11 +119,12 @@ public class LevelScene
         Host.RunFor(0.6f);
         Tap();
         Host.RunUntil(() => Move.movementon, 600);
+        Host.RunFor(0.4f); // "Grab it!" shows; steering starts after it
     }
 
     public static void Tap() { Input.SetKey(KeyCode.Space, true); Host.Step(); Input.SetKey(KeyCode.Space, false); Host.Step(); }
 
-    /// <summary>The objects of a level scene (build index 14..58), wired as in the Unity scene.</summary>
+    /// <summary>The objects of a level scene (build index 14..58 and 62..64), wired as in the Unity scene.</summary>
     public static LevelScene Build(Scene scene)
     {
         var l = Current = new LevelScene { Scene = scene };
@@ -193,6 +195,10 @@ public class LevelScene
         if (!handPrefab) handPrefab = HandPrefab("PivotBaby");
         sp.spawnedPlayer = handPrefab;
         sp.age1babyJNE = 1;
+
+        l.Wall = Go("Wall", null, "Scenery");
+        l.Wall.transform.position = new Vector3(-4, 0, 0);
+        l.Wall.AddComponent<EdgeCollider2D>();
 
         l.Bottle = Draggable("Pullo", new Vector3(0, 6, 0), Needed > 0 ? "NotYetPullo" : "Pullo");
         if (Needed > 0) l.Bottle.AddComponent<TagChange>();
@@ -295,6 +301,25 @@ public class LevelScene
         g.AddComponent<Outline>();
         return g;
     }
+
+    /// <summary>A collectible (tag "Collectible", CollectScript) with its spinning glow child.</summary>
+    public static GameObject Collectible(string name, Vector3 at)
+    {
+        var g = Go(name, null, "Collectible");
+        g.transform.position = at;
+        g.AddComponent<SpriteRenderer>();
+        g.AddComponent<EdgeCollider2D>().isTrigger = true;
+        Sound(g);
+        var c = g.AddComponent<CollectScript>();
+        c.regrowsound = Sound(Go("Regrow", g));
+        var glow = Go("Glow", g);
+        glow.AddComponent<SpriteRenderer>();
+        glow.AddComponent<GlowSpinner>();
+        return g;
+    }
+
+    /// <summary>Physics: the hand runs into a solid object (a wall: tag "Scenery").</summary>
+    public static void Hit(GameObject obj) => HandObject.SendMessage("OnCollisionEnter2D", new Collision2D(obj.GetComponent<Collider2D>()));
 
     /// <summary>Physics: the hand's collider (or its tip "ObjectHand") enters / stays in / leaves the object's trigger.</summary>
     public static void Touch(GameObject obj, bool tip = false, string message = "OnTriggerEnter2D")

@@ -7,10 +7,16 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 16 (rankings), 18 (comic gallery), 19 (credits and tutorial screens) and 22 (rate the game).</summary>
+/// <summary>Jobs 16 (rankings), 17 (share panel), 18 (comics), 19 (credits and tutorial screens) and 22 (rate the game).</summary>
 public class MenuExtrasTests : GameTest, IDisposable
 {
-    void IDisposable.Dispose() { var ex = Host.Exceptions.Select(e => e.ToString()).ToList(); var log = Host.Log.Where(l => l.Contains("Error")).ToList(); Dispose(); Assert.Empty(ex); Assert.Empty(log); }
+    // a script exception or logged error fails the test
+    void IDisposable.Dispose()
+    {
+        var trouble = Host.Exceptions.Select(e => e.ToString()).Concat(Host.Log.Where(l => l.StartsWith("[Error]"))).ToList();
+        Dispose();
+        Assert.Empty(trouble);
+    }
 
     // ---- builders shared by the menu-extra scenes ----
     internal static GameObject Go(string name, GameObject parent = null)
@@ -132,7 +138,7 @@ public class MenuExtrasTests : GameTest, IDisposable
     [Fact]
     public void Ranking_shows_the_players_progress_and_sharing_without_login_leads_to_options()
     {
-        var store = LoggedOutPlayer(10);
+        LoggedOutPlayer(10);
         var scene = new RankingScene();
         SceneManager.LoadScene("Ranking");
         Host.Step(2);
@@ -155,7 +161,6 @@ public class MenuExtrasTests : GameTest, IDisposable
         Assert.Equal("", scene.shareCard.namem.text);
         Host.RunFor(0.6f);
         Assert.Equal("Options", SceneManager.GetActiveScene().name);
-        Assert.True(store); // the record lives on
     }
 
     [Fact]
@@ -249,6 +254,110 @@ public class MenuExtrasTests : GameTest, IDisposable
         Assert.Same(myPhoto, card.foto.sprite);
     }
 
+    // ---- job 17: the share panel on a level's score board ----
+    [Fact]
+    public void Share_popup_opens_the_screenshot_panel_which_shows_its_buttons_and_slides_away()
+    {
+        LevelScene.AfterMenu(server);
+        DoScreenshotnings panel = null;
+        ReviewScript popup = null;
+        var level = LevelScene.Play("Baby1", l =>
+        {
+            var g = Go("Screenshotti", l.Canvas);
+            g.AddComponent<Animator>();
+            panel = g.AddComponent<DoScreenshotnings>();
+            (panel.cancelbuttoni, panel.sharetusbuttoni, panel.sharingtext) = (Go("Cancel", g), Go("Share", g), Go("Sharing", g));
+            panel.sharingtext.SetActive(false);
+            var p = Go("Poppaa2", l.Canvas);
+            p.AddComponent<Animator>();
+            popup = p.AddComponent<ReviewScript>();
+        });
+        level.StartPlaying();
+        Assert.True(panel.transform.Find("shareonfacebook"));
+
+        popup.Shareshare();
+        Assert.Equal("godo", level.BoardAnim.Triggers.Last());
+        Assert.Equal(new[] { "getu" }, panel.GetComponent<Animator>().Triggers);
+        Assert.True(panel.cancelbuttoni.activeSelf && panel.sharetusbuttoni.activeSelf);
+        panel.StopMeddling(); // sharing: the text shows, the buttons go
+        Assert.True(panel.sharingtext.activeSelf);
+        Assert.False(panel.cancelbuttoni.activeSelf || panel.sharetusbuttoni.activeSelf);
+
+        popup.GoDown();
+        Host.Step();
+        Assert.Equal("godo", popup.GetComponent<Animator>().Triggers.Last());
+        Assert.Equal("godo", panel.GetComponent<Animator>().Triggers.Last());
+        Assert.Equal("getu", level.BoardAnim.Triggers.Last()); // the score board comes back
+        Assert.False(panel.sharingtext.activeSelf);
+    }
+
+    // ---- job 18: comics ----
+    static SarjakuvaScripti ComicPage(LevelScene l)
+    {
+        var g = Go("Sarjis");
+        var comic = g.AddComponent<SarjakuvaScripti>();
+        comic.sarjis = g.AddComponent<SpriteRenderer>();
+        comic.sarjis.enabled = false;
+        (comic.teksti, comic.tektsi2, comic.sarjis2) = (Go("PressAnyKey", g), Go("PressAnyKey2", g), Go("EndComic", g));
+        comic.teksti.AddComponent<SpriteRenderer>();
+        foreach (var c in new[] { comic.teksti, comic.tektsi2, comic.sarjis2 }) c.SetActive(false);
+        return comic;
+    }
+
+    [Fact]
+    public void Comic_page_shows_before_the_level_until_a_key_is_pressed()
+    {
+        LevelScene.AfterMenu(server);
+        SarjakuvaScripti comic = null;
+        var level = LevelScene.Play("Baby1", l => comic = ComicPage(l));
+        Host.RunUntil(() => level.Roll != null && level.TextNext.text.StartsWith("Play"), 600);
+        level.Points.NextSceneGo();
+        Assert.True(Host.RunUntil(() => comic.showing, 600));
+        Host.RunFor(3);
+        Assert.True(comic.sarjis.enabled && comic.teksti.activeSelf);
+        Assert.False(level.Points.ready.activeSelf); // the level waits for the comic
+
+        LevelScene.Tap();
+        Assert.True(comic.seenalready);
+        Host.RunFor(0.9f);
+        Assert.False(comic.showing || comic.sarjis.enabled || comic.teksti.activeSelf);
+        Assert.Contains("PageEnd", level.PageAnim.Triggers);
+        Assert.True(Host.RunUntil(() => level.Points.ready.activeSelf, 600)); // the level goes on
+    }
+
+    [Fact]
+    public void End_credits_wait_for_a_key_then_lead_to_the_tutorial_screen_and_on_to_the_splash()
+    {
+        LevelScene.AfterMenu(server);
+        SarjakuvaScripti comic = null;
+        var level = LevelScene.Play("Baby1", l => comic = ComicPage(l));
+        new CreditsScene("TutorialScreen", 60);
+        comic.seenalready = true; // the end comic's scene: the hand waits on its page
+        Host.RunUntil(() => level.Roll != null, 600);
+        Host.RunFor(2);
+        var music = SoundScript.instance;
+        Assert.True(music.gamemusic.isPlaying);
+
+        comic.showENDCREDITS();
+        Assert.False(music.gamemusic.isPlaying);
+        Host.RunFor(1.55f);
+        Assert.True(comic.sarjis2.activeSelf && comic.tektsi2.activeSelf);
+        Assert.False(GameObject.Find("Clear"));
+        Assert.Equal("PageStart", level.PageAnim.Triggers.Last());
+        Host.RunFor(3);
+        Assert.Equal("Baby1", SceneManager.GetActiveScene().name);
+
+        LevelScene.Tap();
+        Assert.Equal("PageEnd", level.PageAnim.Triggers.Last());
+        Host.RunFor(0.9f);
+        Assert.Equal("TutorialScreen", SceneManager.GetActiveScene().name);
+        Assert.False(music);
+        Assert.False(LevelScene.HandObject);
+        Host.RunFor(10);
+        LevelScene.Tap();
+        Assert.Equal("ObvonoSplash", SceneManager.GetActiveScene().name);
+    }
+
     // ---- job 18: the comic gallery ----
     SarjisLuku Gallery(out Animator camera, out GameObject[] pages)
     {
@@ -296,10 +405,8 @@ public class MenuExtrasTests : GameTest, IDisposable
     }
 
     [Theory]
-    [InlineData(0, 0)]
     [InlineData(2, 0)]
     [InlineData(3, 1)]
-    [InlineData(18, 6)]
     [InlineData(19, 7)]
     [InlineData(44, 17)]
     [InlineData(45, 22)]

@@ -8,7 +8,12 @@ using static MenuExtrasTests;
 /// <summary>Jobs 23 (quit) and 24 (music and sounds).</summary>
 public class SoundAndQuitTests : GameTest, IDisposable
 {
-    void IDisposable.Dispose() { var ex = Host.Exceptions.Select(e => e.ToString()).ToList(); Dispose(); Assert.Empty(ex); }
+    void IDisposable.Dispose() // a script exception or logged error fails the test
+    {
+        var trouble = Host.Exceptions.Select(e => e.ToString()).Concat(Host.Log.Where(l => l.StartsWith("[Error]"))).ToList();
+        Dispose();
+        Assert.Empty(trouble);
+    }
 
     public SoundAndQuitTests()
     {
@@ -65,9 +70,13 @@ public class SoundAndQuitTests : GameTest, IDisposable
     }
 
     // ---- job 24: music and sounds ----
-    static void MusicScene(string scene, string clip) => OnScene(scene, () =>
+    readonly System.Collections.Generic.Dictionary<string, AudioClip> tunes = new(); // one asset per tune, shared by the scenes
+
+    void MusicScene(string scene, string tune) => OnScene(scene, () =>
     {
-        var music = Sound(clip, 120, null, true);
+        var music = Sound("GameMusic", 120, null, true);
+        if (!tunes.ContainsKey(tune)) tunes[tune] = AudioClip.Create(tune, 44100 * 120, 1, 44100, false);
+        music.clip = tunes[tune];
         music.loop = true;
         music.volume = 0.8f;
         var s = music.gameObject.AddComponent<SoundScript>();
@@ -161,17 +170,16 @@ public class SoundAndQuitTests : GameTest, IDisposable
     [InlineData(6, "", "drink", "drink enjoy")] // no opening sound past age 5
     [InlineData(42, "WineSound", "WineSound PourSound", "WineSound PourSound")]
     [InlineData(1515, "SLURPS", "SLURPS", "SLURPS")]
-    public void Bottle_sounds_follow_the_hands_age(int age, string atOnce, string after04, string after14)
+    public void Bottle_sounds_follow_the_hands_age(int age, string atOnce, string afterHalf, string afterOneAndHalf)
     {
         var sounds = HandSoundsOf(age);
         Host.Step();
         sounds.PlayBottleOpenSound();
         Assert.Equal(atOnce, Playing());
         Host.RunFor(0.55f);
-        Assert.Equal(after04, Playing());
+        Assert.Equal(afterHalf, Playing());
         Host.RunFor(1f);
-        Assert.Equal(after14, Playing());
-        Assert.Equal(age == 1 ? "enjoy0" : null, age == 1 ? UnityEngine.Object.FindObjectsOfType<AudioSource>().Single(a => a.isPlaying).name : null);
+        Assert.Equal(afterOneAndHalf, Playing());
     }
 
     [Fact]

@@ -65,6 +65,10 @@ public class MenuManager : MonoBehaviour
             PlayerPrefs.SetInt("JokuPackBoolean", 0);
             PlayerPrefs.Save();
         }
+        if (!PlayerPrefs.HasKey("Language"))
+        {
+            PlayerPrefs.SetInt("Language", 1);
+        }
         #endregion
 
         #region UI

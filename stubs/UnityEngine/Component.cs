@@ -120,16 +120,11 @@ namespace UnityEngine
         internal bool awoken, started, onEnabled;
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = Host.FindMethod(GetType(), methodName);
-            var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return Host.StartCoroutine(this, e, methodName);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(string methodName) { var c = StartCoroutine((IEnumerator)Host.FindMethod(GetType(), methodName).Invoke(this, null)); if (c is not null) c.method = methodName; return c; }
+        public void StopCoroutine(string methodName) => Host.StopCoroutines(c => c.owner == this && c.method == methodName);
         public void StopCoroutine(IEnumerator routine) => Host.StopCoroutines(c => c.owner == this && c.routine == routine);
         public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(c => c == routine);
-        public void StopCoroutine(string methodName) => Host.StopCoroutines(c => c.owner == this && c.method == methodName);
         public void StopAllCoroutines() => Host.StopCoroutines(c => c.owner == this);
     }
 

@@ -208,7 +208,7 @@ namespace UnityEngine
             if (m is null) return false;
             var ps = m.GetParameters();
             var r = Call(() => m.Invoke(mb, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }));
-            if (r is IEnumerator e) StartCoroutine(mb, e, null);
+            if (r is IEnumerator e) StartCoroutine(mb, e);
             return true;
         }
 
@@ -227,7 +227,7 @@ namespace UnityEngine
         internal static void Write(string line) { Log.Add(line); if (Echo) Console.WriteLine(line); }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine is null) return null;
             if (!owner.go.activeInHierarchy)
@@ -235,7 +235,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine, method = method };
+            var c = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(c);
             Advance(c);
             return c;
@@ -257,7 +257,7 @@ namespace UnityEngine
             c.frame = frameCount;
             c.inEndOfFrame = inEndOfFrame;
             if (c.wait is WaitForSeconds s) c.until = time + s.seconds;
-            else if (c.wait is IEnumerator e and not CustomYieldInstruction) c.wait = StartCoroutine(c.owner, e, null);
+            else if (c.wait is IEnumerator e and not CustomYieldInstruction) c.wait = StartCoroutine(c.owner, e);
             if (c.wait is Coroutine child)
             {
                 if (child.done) c.wait = null; else child.waiters.Add(c);

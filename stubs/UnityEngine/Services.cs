@@ -105,12 +105,14 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (assets.TryGetValue(path, out var a) && type.IsInstanceOfType(a)) return a;
+            var key = type.Name + ":" + path;
+            if (assets.TryGetValue(key, out a)) return a;
             string name = path[(path.LastIndexOf('/') + 1)..];
             a = type == typeof(GameObject) ? Host.NewPrefab(name)
                 : type == typeof(Sprite) ? Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f))
                 : (Object)Activator.CreateInstance(type, true);
             a.name = name;
-            return assets[path] = a;
+            return assets[key] = a;
         }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
@@ -176,5 +178,15 @@ namespace UnityEngine
 
     public class GUIStyleState { public Color textColor; }
     public class GUIStyle { public TextAnchor alignment; public int fontSize; public GUIStyleState normal = new(); }
-    public static class GUI { public static void Label(Rect position, string text, GUIStyle style) { } }
+    public static class GUI
+    {
+        /// <summary>Host: the label texts drawn in the latest frame's OnGUI.</summary>
+        public static readonly List<string> Labels = new();
+        static int frame = -1;
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            if (frame != Time.frameCount) { Labels.Clear(); frame = Time.frameCount; }
+            Labels.Add(text);
+        }
+    }
 }

@@ -39,11 +39,11 @@ public class KytkinNappiJutskaPutska : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        StopCoroutine(UpAndDown());
+        StopCoroutine("UpAndDown");
 
         if (coll == aktivaattori)
         {
-            StartCoroutine(UpAndDown());
+            StartCoroutine("UpAndDown");
         }
     }
 
@@ -53,13 +53,13 @@ public class KytkinNappiJutskaPutska : MonoBehaviour
 
         if (coll == aktivaattori)
         {
-            StartCoroutine(DownAndUp());
+            StartCoroutine("DownAndUp");
         }
     }
 
     IEnumerator UpAndDown()
     {
-        StopCoroutine(DownAndUp());
+        StopCoroutine("DownAndUp");
         gameObject.GetComponent<AudioSource>().Play();
 
         while (dothis < until)
@@ -86,7 +86,7 @@ public class KytkinNappiJutskaPutska : MonoBehaviour
 
         if (thisone.IsTouching(aktivaattori))
         {
-            StartCoroutine(DownAndUp());
+            StartCoroutine("DownAndUp");
         }
         else
         {

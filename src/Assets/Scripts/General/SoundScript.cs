@@ -31,7 +31,7 @@ public class SoundScript : MonoBehaviour {
             {
                 if (!instance.gamemusic.isPlaying)
                 {
-                    MusicOn();
+                    instance.MusicOn();
                 }
                 else
                     instance.MusicFadeBack();

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 // Lahettaa tason uuden parhaan pituuden palvelimelle (HandCollide voiton jalkeen).
 public class HSController : MonoBehaviour
@@ -15,7 +16,8 @@ public class HSController : MonoBehaviour
 
     IEnumerator PostScore(int levelselect, long userId, float stretch)
     {
-        string level = "L" + levelselect; // sama muoto kuin ScoreBoardScriptin gettopthree2.php-kyselyssa
+        // pelattu taso samassa muodossa kuin ScoreBoardScriptin gettopthree2.php-kyselyssa (levelselect on pelaajan eteneminen)
+        string level = "L" + (SceneManager.GetActiveScene().buildIndex - 13);
         string score = stretch.ToString();
         string hash = MD5Test.Md5Sum(level + userId + score + secretKey);
 

@@ -13,6 +13,8 @@ public class GrabAndPull : MonoBehaviour
         kadessa = napattu;
         erotus = napattu.transform.position - transform.position;
         rb = napattu.GetComponent<Rigidbody2D>();
+        //HandCollide.GimmeABreak ei päästä irti kun käsi pitää kiinni
+        GetComponentInParent<RollBackPositions>().touchingobject = true;
         if (rb)
         {
             rb.isKinematic = true;
@@ -53,6 +55,13 @@ public class GrabAndPull : MonoBehaviour
             if (kadessa.GetComponent<ToolFickle>())
             {
                 kadessa.GetComponent<ToolFickle>().startFickle();
+            }
+            //Irti päästetty: käsi lähtee taas venymään (ei kuollessa)
+            RollBackPositions rollback = GetComponentInParent<RollBackPositions>();
+            rollback.touchingobject = false;
+            if (rollback.rollingback && !rollback.deathrollingback)
+            {
+                rollback.StartImmortalityWait();
             }
         }
         kadessa = null;
