@@ -276,7 +276,7 @@ public class LevelScene
         var tip = Go("ObjectHand", p, "ObjectHand");
         tip.AddComponent<PolygonCollider2D>().isTrigger = true;
         var grabber = Go("Grabber", p).AddComponent<GrabAndPull>();
-        var snd = Go("HandSounds", p).AddComponent<HandSounds>();
+        var snd = Go("Sounds", p).AddComponent<HandSounds>();
         GameObject[] Many(string n, int k) { var a = new GameObject[k]; for (int i = 0; i < k; i++) a[i] = SoundGo(n + i, snd.gameObject); return a; }
         snd.crash = Many("Crash", 2); snd.pain = Many("Pain", 3);
         snd.sodaopen = Many("SodaOpen", 1); snd.sodadrink = Many("SodaDrink", 1); snd.sodaenjoy = Many("SodaEnjoy", 1);

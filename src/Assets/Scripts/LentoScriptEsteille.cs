@@ -33,7 +33,7 @@ public class LentoScriptEsteille : MonoBehaviour
     {
         float dist = Vector2.Distance(harakka.transform.position, gameObject.transform.position);
 
-        if (dist < harakkacheckdist)
+        if (dist < harakkacheckdist && off)
         {
             if (gameObject.GetComponent<AudioSource>() && off)
             {
