@@ -117,11 +117,11 @@ public class ProductTimer : MonoBehaviour {
 
 			if(erotus4.Hours >= 24)
 			{
-				GetComponent<Text>().text =  (erotus4.TotalHours - 01).ToString("00") + ":" + erotus4.Minutes.ToString("00") + ":" + erotus4.Seconds.ToString("00");
+				GetComponent<Text>().text =  ((int)erotus4.TotalHours).ToString("00") + ":" + erotus4.Minutes.ToString("00") + ":" + erotus4.Seconds.ToString("00");
 			}
 			else if(erotus4.Hours >= 01)
 			{
-				GetComponent<Text>().text =  (erotus4.TotalHours - 01).ToString("00") + ":" + erotus4.Minutes.ToString("00") + ":" + erotus4.Seconds.ToString("00");
+				GetComponent<Text>().text =  ((int)erotus4.TotalHours).ToString("00") + ":" + erotus4.Minutes.ToString("00") + ":" + erotus4.Seconds.ToString("00");
 			}
 			else
 			{

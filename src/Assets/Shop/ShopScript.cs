@@ -619,7 +619,7 @@ public class ShopScript : MonoBehaviour {
                         GameObject.Find("F3").GetComponent<Button>().interactable = false;
                         GameObject.Find("F3lisanappi").GetComponent<Button>().interactable = false;
                     }
-                    GameObject.Find("Pack4Timer").SetActive(false);
+                    GameObject.Find("Pack5Timer").SetActive(false);
                     PlayerPrefs.SetInt("FifthPackBoolean", 1);
                 }
                 PlayerPrefs.Save();
@@ -734,7 +734,7 @@ public class ShopScript : MonoBehaviour {
                             }
                             tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = GameObject.Find("StorePopUp").GetComponent<ShopScript>().spritusSanctus;
                             tamaonpaska.name = "SuccessPopUp";
-                            tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = powerinimi;
+                            tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
                             tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                         }
                         if (GameObject.Find("NoStaminaPopUp")) {
@@ -757,7 +757,7 @@ public class ShopScript : MonoBehaviour {
                     }
                     tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = GameObject.Find("StorePopUp").GetComponent<ShopScript>().spritusSanctus;
                     tamaonpaska.name = "SuccessPopUp";
-                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = powerinimi;
+                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
                     tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                 }
                 buyItem = null;
