@@ -47,7 +47,6 @@ namespace UnityEngine
             for (int i = 0; i < maxFrames; i++)
             {
                 if (cond()) return true;
-                if (WWW.Pending > 0) System.Threading.Thread.Sleep(1);
                 Frame();
             }
             return cond();
@@ -62,6 +61,7 @@ namespace UnityEngine
 
         static void Frame()
         {
+            WWW.WaitPending();
             frameCount++;
             unscaledTime += FrameTime;
             time += FrameTime * timeScale;

@@ -28,7 +28,7 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        /// <summary>Requests not answered yet (the host lets real time pass while any is pending).</summary>
+        /// <summary>Requests not answered yet.</summary>
         internal static int Pending;
 
         volatile bool done;
@@ -64,9 +64,12 @@ namespace UnityEngine
                 _text = "";
                 _error = e.Message;
             }
-            Interlocked.Decrement(ref Pending);
             done = true;
+            Interlocked.Decrement(ref Pending);
         }
+
+        /// <summary>The host waits for the answers at the start of each frame, so a run does not hang on how fast the machine is.</summary>
+        internal static void WaitPending() => SpinWait.SpinUntil(() => Pending == 0, 30000);
 
         static string Redirect(string url)
         {
