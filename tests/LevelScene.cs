@@ -57,7 +57,8 @@ public class LevelScene
     static Image Picture(string name, GameObject parent) => Go(name, parent).AddComponent<Image>();
 
     /// <summary>Runs frames until every web request has been answered and handled.</summary>
-    public static void Settle() { Host.RunUntil(() => (int)pending.GetValue(null) == 0); Host.Step(2); }
+    public static int Pending => (int)pending.GetValue(null);
+    public static void Settle() { Host.RunUntil(() => Pending == 0); Host.Step(2); }
 
     /// <summary>The "PicStorage" as the main menu leaves it for a registered player: DontDestroy (nickname), ScoreStore with
     /// the player's row from the server (GetPlayerScores), the profile picture, then FreeToPlay. Stamina given = the saved

@@ -41,8 +41,7 @@ public static class ShopScene
         }
     }
     /// <summary>Runs a few frames, then until every web request has been answered and handled.</summary>
-    public static void Settle() { do { Host.Step(3); LevelScene.Settle(); } while (Pending > 0); }
-    static int Pending => (int)typeof(WWW).GetField("Pending", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+    public static void Settle() { do { Host.Step(3); LevelScene.Settle(); } while (LevelScene.Pending > 0); }
     public static FreeToPlay Free => GameObject.FindGameObjectWithTag("PicStorage").GetComponent<FreeToPlay>();
     public static ShopScript Shop => GameObject.Find("StorePopUp")?.GetComponent<ShopScript>();
     public static Button ButtonOf(string name) => GameObject.Find(name).GetComponent<Button>();

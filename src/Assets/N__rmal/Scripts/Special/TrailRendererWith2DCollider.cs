@@ -27,6 +27,12 @@ public class TrailRendererWith2DCollider : MonoBehaviour
         centerPositions.AddFirst(transform.position);
     }
 
+    //Hiha lähtee käden mukana (escape tuhoaa käden)
+    void OnDestroy()
+    {
+        Destroy(trail);
+    }
+
     //Käsi venyi: uusi piste käden kohdalle
     public void TryAddVertices()
     {
