@@ -194,6 +194,26 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void AfterAPullWallsHurtAgainAndTheOpenBottleWins()
+    {
+        GameObject toy = null;
+        var l = Begin(extras: s => toy = LevelScene.Draggable("Toy", new Vector3(0, 0, 0)));
+        Host.RunFor(1);
+        LevelScene.Touch(toy);
+        Hold(KeyCode.Z, 0.5f);
+        Assert.True(Host.RunUntil(() => l.Move.movementon, 300));
+        Host.RunFor(0.5f);
+        LevelScene.Touch(l.Wall, message: "OnTriggerStay2D");
+        Assert.Equal(2, l.Points.hitpoints);
+        Assert.True(Host.RunUntil(() => l.Move.movementon, 300));
+        Host.RunFor(0.5f);
+        LevelScene.Touch(l.Bottle);
+        Assert.True(Host.RunUntil(() => l.EndLength.text != "", 1200));
+        Assert.Equal(1, PlayerPrefs.GetInt("levelselect"));
+        Assert.Equal((l.Roll.venypituusfloat / 100).ToString("#.##"), LevelScene.Storage.GetComponent<ScoreStore>().MyInfo[3]);
+    }
+
+    [Fact]
     public void AnObjectNotGrabbedInTimeIsLetGoAndTheArmMovesOn()
     {
         GameObject toy = null;

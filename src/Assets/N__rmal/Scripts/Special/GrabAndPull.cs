@@ -59,6 +59,9 @@ public class GrabAndPull : MonoBehaviour
             //Irti päästetty: käsi lähtee taas venymään (ei kuollessa)
             RollBackPositions rollback = GetComponentInParent<RollBackPositions>();
             rollback.touchingobject = false;
+            //Kosketus on ohi kuten ilman vetoa: seinät sattuvat taas ja seuraavan esineen voi napata
+            rollback.handcollide.touchMe = false;
+            rollback.handcollide.gimmeabreaksingleton = false;
             if (rollback.rollingback && !rollback.deathrollingback)
             {
                 rollback.StartImmortalityWait();
