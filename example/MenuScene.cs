@@ -66,8 +66,13 @@ public class MenuScene
         var ads = Go("Ads");
         ads.AddComponent<Ads>();
         ads.AddComponent<Purchaser>();
-        var music = Go("MenuMusic");
-        Sound("Music", music, true).loop = true;
+        var music = GameObject.Find("MenuMusic"); // made once, as the title scene would, and kept: the levels turn it down and off
+        if (!music)
+        {
+            music = Go("MenuMusic");
+            music.AddComponent<DontDestroy>();
+            Sound("Music", music, true).loop = true;
+        }
 
         var camera = Go("Main Camera");
         camera.tag = "MainCamera";

@@ -69,7 +69,51 @@ public class SoundAndQuitTests : GameTest, IDisposable
         Assert.True(Application.QuitCalled);
     }
 
+    [Theory]
+    [InlineData(2220, -0.078125f, 1.15625f)]
+    [InlineData(1920, 0f, 1f)]
+    public void Letterboxing_keeps_the_view_at_16_9_and_moves_the_counter_on_a_2220_wide_screen(int width, float y, float height)
+    {
+        Screen.SetResolution(width, 1080, true);
+        CameraWithLetterboxing();
+        var counter = Go("Collectibles").AddComponent<RectTransform>();
+        Host.Step();
+        var rect = Camera.main.rect;
+        Assert.Equal((0f, y, 1f, height), (rect.x, MathF.Round(rect.y, 6), rect.width, MathF.Round(rect.height, 6)));
+        Assert.Equal(width == 2220 ? new Vector2(-198, -26) : Vector2.zero, counter.anchoredPosition);
+    }
+
     // ---- job 24: music and sounds ----
+    [Fact]
+    public void Menu_music_lasts_into_a_level_goes_down_and_off_there_and_comes_back_in_the_menu()
+    {
+        var menu = new MenuScene();
+        Host.StartScene("MainMenu");
+        Host.Step();
+        menu.nameField.text = "Matti";
+        menu.menu.TimeToFinishName();
+        Host.RunUntil(() => !menu.overlay.activeSelf);
+        var music = GameObject.Find("MenuMusic").GetComponentInChildren<AudioSource>();
+        Assert.True(music.isPlaying);
+
+        var level = LevelScene.Play("Baby1");
+        Host.RunUntil(() => level.TextNext.text != "", 300);
+        level.Points.NextSceneGo(); // "Play!": the page turns to the level
+        Host.RunUntil(() => music.volume < 0.2f, 300);
+        Assert.Same(music, GameObject.Find("MenuMusic").GetComponentInChildren<AudioSource>());
+        Assert.True(music.isPlaying);
+        Assert.Equal(1f / 8, music.volume);
+        Host.RunUntil(() => level.Points.ready.activeSelf, 300);
+        Assert.False(music.isPlaying);
+
+        level.Points.StartGoToMenu();
+        Host.RunUntil(() => SceneManager.GetActiveScene().name == "Levels1-6", 300);
+        Load("MainMenu"); // the level-select page's back button
+        Assert.Same(music, GameObject.Find("MenuMusic").GetComponentInChildren<AudioSource>());
+        Assert.True(music.isPlaying);
+        Assert.Equal(1f, music.volume);
+    }
+
     readonly System.Collections.Generic.Dictionary<string, AudioClip> tunes = new(); // one asset per tune, shared by the scenes
 
     void MusicScene(string scene, string tune) => OnScene(scene, () =>

@@ -152,7 +152,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
+        public float pitch = 1;
+        float vol = 1;
+        public float volume { get => vol; set => vol = Math.Clamp(value, 0, 1); }
         public bool loop, mute, playOnAwake = true;
         float start = -1, end = -1;
         public bool isPlaying => start >= 0 && Time.unscaledTime >= start && (loop || Time.unscaledTime < end);

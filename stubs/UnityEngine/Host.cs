@@ -33,7 +33,7 @@ namespace UnityEngine
             SceneManager.sceneLoaded = null;
             frameCount = 0; time = unscaledTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; pendingScene = -1;
             active = new Scene { name = "", buildIndex = -1 };
-            Input.Reset(); Resources.Reset(); Application.Reset(); PlayerPrefs.Load(); Random.InitState(1);
+            Input.Reset(); Resources.Reset(); Application.Reset(); PlayerPrefs.Load(); Random.InitState(1); Screen.SetResolution(1920, 1080, true);
         }
 
         /// <summary>A prefab: a GameObject outside the scene (no messages, not found by Find) for Resources.Register or prefab fields.</summary>
@@ -57,7 +57,7 @@ namespace UnityEngine
         public static void Quit() { foreach (var mb in Running()) CallMessage(mb, "OnApplicationQuit", null, false); PlayerPrefs.Save(); }
 
         static List<MonoBehaviour> Running() => behaviours.Where(b => !b.destroyed && b.go.Running).ToList();
-        static void Each(string message) { foreach (var mb in Running()) if (mb.enabledValue && mb.started && !mb.destroyed && mb.go.Running) CallMessage(mb, message, null, false); }
+        static void Each(string message, Func<MonoBehaviour, bool> only = null) { foreach (var mb in Running()) if ((only is null || only(mb)) && mb.enabledValue && mb.started && !mb.destroyed && mb.go.Running) CallMessage(mb, message, null, false); }
 
         static void Frame()
         {
@@ -83,6 +83,7 @@ namespace UnityEngine
                 _ => c.frame < frameCount,
             });
             Each("LateUpdate");
+            Each("OnPreCull", mb => mb.GetComponent<Camera>() != null);
             Each("OnGUI");
             inEndOfFrame = true;
             Resume(c => c.wait is WaitForEndOfFrame && !(c.inEndOfFrame && c.frame == frameCount));

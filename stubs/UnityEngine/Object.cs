@@ -139,7 +139,7 @@ namespace UnityEngine
             var running = Running && Host.quiet == 0 ? Host.Collect(this) : null;
             activeSelfValue = value;
             if (Host.quiet > 0) return;
-            if (running is not null) Host.Disable(running);
+            if (running is not null) { Host.Disable(running); foreach (var t in transform.Subtree()) foreach (var a in t.go.comps.OfType<AudioSource>()) a.Stop(); }
             else if (Running) Host.Activate(this);
         }
 
