@@ -45,7 +45,7 @@ public class DailyTests : GameTest
     // The streak counts the days since the last bonus: coins grow 50 a day, gloves and clues by tier, day 30 ends the card.
     [Theory]
     [InlineData(5, 3, 450, 0, 1, 0, 0, 1, 0, "450 coins, 1 Blue glove, 1 Medium clue", 8)]
-    [InlineData(10, 1, 600, 0, 1, 0, 0, 1, 0, "600 coins", 11)]
+    [InlineData(10, 1, 600, 0, 0, 0, 0, 0, 0, "600 coins", 11)] // an ordinary day: coins only
     [InlineData(13, 1, 750, 0, 0, 1, 0, 0, 1, "750 coins, 1 Red glove, 1 Complete clue", 14)]
     [InlineData(29, 1, 0, 0, 0, 2, 0, 0, 2, "2 Red glove, 2 Complete clue", 30)]
     public void EachDayOfTheStreakGivesItsReward(int day, int daysGone, int coins, int g, int b, int r, int h1, int h2, int h3, string shown, int counted)

@@ -232,6 +232,17 @@ public class MenuExtrasTests : GameTest, IDisposable
         Assert.Equal(new Color(0, 0, 0, 1), tops[2].GetComponent<Image>().color);
     }
 
+    [Fact]
+    public void Top_three_with_no_friends_ranks_the_player_alone()
+    {
+        var store = LoggedOutPlayer(10);
+        store.AddFriends(new List<string>());
+        Assert.True(Host.RunUntil(() => store.FriendList != null));
+        store.GimmeTopThree();
+        Host.Step();
+        Assert.Equal(new[] { "4242", "Tiina", "10" }, store.first);
+    }
+
     [Theory]
     [InlineData("40%", "40%")]
     [InlineData("100%", "card's own")] // the 100% card carries its own text

@@ -206,7 +206,7 @@ public class MenuTests : GameTest
             PlayerPrefs.SetFloat(level + "stretch", 9999); // as RollBackPositions leaves it
             PlayerPrefs.SetInt(level + "deaths", deaths);
         }
-        PlayerPrefs.SetInt("Mummola1Part2deaths", 2); // level 10's label shows the deaths of its second part
+        PlayerPrefs.SetInt("Mummola1Part2deaths", 2); // level 10's label shows its own deaths, not its second part's
         Relaunch();
         WaitForMenu();
         Text[] labels = null;
@@ -224,7 +224,7 @@ public class MenuTests : GameTest
         scene.menu.OpenLevelSelectSevenTo();
         Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Levels7-12", 100));
         Host.Step();
-        Assert.Equal(new[] { "7.25 m", "3", "8.25 m", "0", "9.25 m", "7", "10.25 m", "2", "-", "-", "-", "-" }, labels.Select(l => l.text));
+        Assert.Equal(new[] { "7.25 m", "3", "8.25 m", "0", "9.25 m", "7", "10.25 m", "1", "-", "-", "-", "-" }, labels.Select(l => l.text));
         Assert.Empty(Host.Exceptions);
     }
 

@@ -36,9 +36,11 @@ public class SoundAndQuitTests : GameTest, IDisposable
         Host.Step();
         Input.SetKey(KeyCode.Escape, true);
         Host.Step();
-        Input.SetKey(KeyCode.Escape, false);
-
         var dialog = AlertDialog.Shown; // the channel has no dialog of its own ("1"): the game shows one
+        Host.Step(3);
+        Input.SetKey(KeyCode.Escape, false);
+        Assert.Same(dialog, AlertDialog.Shown); // held down: asked once
+
         Assert.Equal(("退出游戏", "确定退出游戏?", "退出", "取消"), (dialog.title, dialog.message, dialog.positiveText, dialog.negativeText));
         Assert.False(Application.QuitCalled);
         dialog.PressPositive();
@@ -70,16 +72,16 @@ public class SoundAndQuitTests : GameTest, IDisposable
     }
 
     [Theory]
-    [InlineData(2220, -0.078125f, 1.15625f)]
+    [InlineData(2220, 0.067568f, 0.864865f)] // wider: pillarboxed
     [InlineData(1920, 0f, 1f)]
-    public void Letterboxing_keeps_the_view_at_16_9_and_moves_the_counter_on_a_2220_wide_screen(int width, float y, float height)
+    public void Letterboxing_keeps_the_view_at_16_9_and_moves_the_counter_on_a_2220_wide_screen(int width, float x, float w)
     {
         Screen.SetResolution(width, 1080, true);
         CameraWithLetterboxing();
         var counter = Go("Collectibles").AddComponent<RectTransform>();
         Host.Step();
         var rect = Camera.main.rect;
-        Assert.Equal((0f, y, 1f, height), (rect.x, MathF.Round(rect.y, 6), rect.width, MathF.Round(rect.height, 6)));
+        Assert.Equal((x, 0f, w, 1f), (MathF.Round(rect.x, 6), rect.y, MathF.Round(rect.width, 6), rect.height));
         Assert.Equal(width == 2220 ? new Vector2(-198, -26) : Vector2.zero, counter.anchoredPosition);
     }
 

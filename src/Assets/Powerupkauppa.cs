@@ -474,7 +474,7 @@ public class Powerupkauppa : MonoBehaviour
     }
     public void PoppaaAktivaatio()
     {
-        if (free == null)
+        if (free == null && GameObject.FindGameObjectWithTag("PicStorage"))
             free = GameObject.FindGameObjectWithTag("PicStorage").GetComponent<FreeToPlay>();
         if (!GameObject.Find("Aktivointikanava") && free != null)
         {
@@ -493,8 +493,8 @@ public class Powerupkauppa : MonoBehaviour
                 GameObject ruusu = Instantiate(Resources.Load("Prefabs/NoInternetPopUp", typeof(GameObject)) as GameObject, GameObject.Find("Canvas").transform);
                 ruusu.name = "NoInternetPopUp";
                 ruusu.GetComponent<Animator>().SetTrigger("getu");
-                gameObject.GetComponent<Button>().interactable = true;
             }
+                gameObject.GetComponent<Button>().interactable = true;
         }
     }
     IEnumerator starttaile()

@@ -27,7 +27,7 @@ public class ScoreStore : MonoBehaviour
     IEnumerator WaitAndGive()
     {
         List<List<string>> paikko = new List<List<string>>();
-        while (FriendList.Count == 0)
+        while (FriendList == null)
         {
 
             yield return new WaitForEndOfFrame();
@@ -168,7 +168,7 @@ public class ScoreStore : MonoBehaviour
         }
         else
         {
-            FriendStrings[0] = "llll";
+            FriendStrings = new string[] { "llll" };
         }
 
         FriendList = new List<List<string>>();

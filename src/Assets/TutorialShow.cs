@@ -52,6 +52,11 @@ public class TutorialShow : MonoBehaviour
                     GameObject tapKuva = GameObject.Find("TapKuva");
                     tapKuva.GetComponent<SpriteRenderer>().sprite = Resources.Load("Sprites/Effects/press_any_key_china", typeof(Sprite)) as Sprite;
                 }
+                if (PlayerPrefs.GetInt("Language") == 3)
+                {
+                    GameObject tapKuva = GameObject.Find("TapKuva");
+                    tapKuva.GetComponent<SpriteRenderer>().sprite = Resources.Load("Sprites/Effects/press_any_key_traditional", typeof(Sprite)) as Sprite;
+                }
                 if (PlayerPrefs.GetInt("Language") == 4)
                 {
                     GameObject tapKuva = GameObject.Find("TapKuva");

@@ -165,7 +165,7 @@ public class MenuManager : MonoBehaviour
             {
                 luku = luku.Substring(0, 18);
             }
-            koodi = long.Parse(luku);
+            long.TryParse(luku, out koodi);
             StartCoroutine(getProfilePictureNOFACEBOOK());
         }
 

@@ -107,7 +107,7 @@ public class DailyScript : MonoBehaviour {
 				talletuspaikka.GetComponent<FreeToPlay>().PowerArray[1] = kolikotTeksti;
 				GameObject.Find("CText").GetComponent<Text>().text = kolikko.ToString();
 				talletuspaikka.GetComponent<FreeToPlay>().koliket += 100;
-                PlayerPrefs.SetString("DailyDay", new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 0, 0, 0).ToString());
+                PlayerPrefs.SetString("DailyDay", new System.DateTime(verrokki.Year, verrokki.Month, verrokki.Day, 0, 0, 0).ToString());
                 PlayerPrefs.Save();
                 laskuri++;
 				StartCoroutine(TaioOsoitin());
@@ -203,12 +203,12 @@ public class DailyScript : MonoBehaviour {
 			string coins = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[1]) + lisakoliket).ToString();
 			string red;
 			string lv3;
-			if (laskuri >= 13 && laskuri < 29)
+			if (laskuri >= 14 && laskuri < 30 && muistipaikka < 14)
 			{
 				red = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[4]) + 1).ToString();
 				lv3 = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[7]) + 1).ToString();
 			}
-			else if (laskuri >= 29)
+			else if (laskuri >= 30)
 			{
 				red = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[4]) + 2).ToString();
 				lv3 = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[7]) + 2).ToString();
@@ -221,7 +221,7 @@ public class DailyScript : MonoBehaviour {
 
 			string green;
 			string lv1;
-			if (laskuri >= 1 && laskuri < 6)
+			if (laskuri >= 2 && laskuri < 7 && muistipaikka < 2)
 			{
 				green = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[2]) + 1).ToString();
 				lv1 = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[5]) + 1).ToString();
@@ -234,7 +234,7 @@ public class DailyScript : MonoBehaviour {
 
 			string blue;
 			string lv2;
-			if (laskuri >= 6 && laskuri < 13)
+			if (laskuri >= 7 && laskuri < 14 && muistipaikka < 7)
 			{
 				blue = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[3]) + 1).ToString();
 				lv2 = (int.Parse(talletuspaikka.GetComponent<FreeToPlay>().PowerArray[6]) + 1).ToString();
@@ -264,7 +264,7 @@ public class DailyScript : MonoBehaviour {
 				talletuspaikka.GetComponent<FreeToPlay>().PowerArray[6] = lv2;
 				talletuspaikka.GetComponent<FreeToPlay>().PowerArray[7] = lv3;
 
-                PlayerPrefs.SetString("DailyDay", new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 0, 0, 0).ToString());
+                PlayerPrefs.SetString("DailyDay", new System.DateTime(verrokki.Year, verrokki.Month, verrokki.Day, 0, 0, 0).ToString());
                 PlayerPrefs.Save();
                 
 					//Estää oikeaa nappia muuttamasta numeroita kun palataan menuun

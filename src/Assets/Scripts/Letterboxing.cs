@@ -13,7 +13,7 @@ public class Letterboxing : MonoBehaviour {
 	static extern void exit(System.IntPtr context, string gameObject, string listener);
 
 	void Update() {
-		if(Input.GetKey(KeyCode.Backspace) || Input.GetKey(KeyCode.Escape)) {
+		if(Input.GetKeyDown(KeyCode.Backspace) || Input.GetKeyDown(KeyCode.Escape)) {
 			using(AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
 				//在这里获取的Activity并不是一个具体的对象，它的真正类型取决于游戏运行时是哪个Activity在调用jar包，也就是说Activity可以根据具体情况来切换成任意类型
@@ -53,6 +53,8 @@ public class Letterboxing : MonoBehaviour {
 			dialog.setNegativeButton ("取消", negativelistener);
 			dialog.create ();
 			dialog.show ();
+			jo.Dispose ();
+			up.Dispose ();
 		}
 
 	}
@@ -88,6 +90,11 @@ public class Letterboxing : MonoBehaviour {
 		// current viewport height should be scaled by this amount
 		float scaleheight = 1.0f - windowaspect / KEEP_ASPECT;
 		
+		if (scaleheight < 0) { // wider than 16:9: pillarbox
+			float scalewidth = KEEP_ASPECT / windowaspect;
+			Camera.main.rect = new Rect((1.0f - scalewidth) / 2.0f, 0, scalewidth, 1.0f);
+			return;
+		}
 		Camera.main.rect = new Rect(0,scaleheight / 2.0f,1.0f,1.0f - scaleheight); // x, y, width, height
 	}
 }

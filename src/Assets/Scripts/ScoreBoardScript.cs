@@ -70,6 +70,7 @@ public class ScoreBoardScript : MonoBehaviour {
                 pani.transform.SetParent(GameObject.Find("Canvas").transform,false);
                 pani.name = "NoInternetPopUp";
                 pani.GetComponent<Animator>().SetTrigger("getu");
+            }
                 yield return new WaitForSeconds (1);
                 if (GameObject.Find("ShopButton")) {
                     GameObject.Find("ShopButton").GetComponent<Button>().interactable = true;
@@ -77,7 +78,6 @@ public class ScoreBoardScript : MonoBehaviour {
                 if (GameObject.Find("BuyButton")) {
                     GameObject.Find("BuyButton").GetComponent<Button>().interactable = true;
                 }
-            }
         }
     }
     IEnumerator ostapois() {
@@ -293,8 +293,8 @@ public class ScoreBoardScript : MonoBehaviour {
                 if (deviceID.Length > 18) {
                     deviceID = deviceID.Substring(0,18);
                 }
-                long numb = long.Parse(deviceID);
-                ScoreStorageSystem.GetComponent<ScoreStore>().MakeOnFly(ScoreStorageSystem.GetComponent<DontDestroy>().name,numb);
+                long.TryParse(deviceID, out long numb);
+                ScoreStorageSystem.GetComponent<ScoreStore>().MakeOnFly(ScoreStorageSystem.GetComponent<DontDestroy>().nimi,numb);
                 Login.FB.LogOut();
             }
         }

@@ -155,7 +155,7 @@ public class ButtonScoreTexts : MonoBehaviour
 		}
 		if (gameObject.name == "Kuolemat10" && PlayerPrefs.GetFloat ("Mummola1Part1stretch") != 0) {
 			if (PlayerPrefs.GetInt ("Mummola1Part1deaths") < 999) {
-				gameObject.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Mummola1Part2deaths").ToString ();
+				gameObject.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Mummola1Part1deaths").ToString ();
 			}
 		}
 
