@@ -83,6 +83,10 @@ public class BossTests : GameTest, IDisposable
         HarakanLiikuttaja h = null;
         var l = Play("ChildBoss", s => h = Magpie(s));
         l.StartPlaying();
+        Host.RunUntil(() => h.transform.position.x != -6, 600);
+        Vector3 from = h.transform.position;
+        Host.RunFor(0.1f);
+        Assert.Equal(0.1f * 30 * 0.1f, Vector3.Distance(from, h.transform.position), 3); // speed is a step at 30 frames a second
         var visited = new System.Collections.Generic.List<string>();
         Assert.True(Host.RunUntil(() => { if (visited.LastOrDefault() != h.moveToThis.name) visited.Add(h.moveToThis.name); return h.singles; }, 2000));
         Assert.Equal(new[] { "1 (1)", "1 (2)", "1 (3)", "Karkupaikka" }, visited);
@@ -166,7 +170,7 @@ public class BossTests : GameTest, IDisposable
         var l = Play("OldBoss", s =>
         {
             h = Magpie(s, 2);
-            h.karkupaikka.transform.position = new Vector3(90, 8, 0);
+            h.karkupaikka.transform.position = new Vector3(1, 2, 0); // reached at once
             var end = Go("ENDER").AddComponent<ENDSCRIPTI>();
             end.STRAIP = Go("STRAIP").AddComponent<SpriteRenderer>();
             end.STRAIP.color = new Color(1, 1, 1, 0);
@@ -183,6 +187,8 @@ public class BossTests : GameTest, IDisposable
         };
         l.StartPlaying();
         Assert.True(Host.RunUntil(() => h.harakka1.Anim().Triggers.Contains("PUFF"), 2000));
+        Host.RunFor(0.5f);
+        Assert.Single(h.harakka1.Anim().Triggers, "PUFF"); // the end starts once
         Assert.True(Host.RunUntil(() => PlayerPrefs.GetInt("levelselect") == 45, 2000));
         Assert.Equal(0, PlayerPrefs.GetInt("OldBossdeaths"));
         var best = Storage.GetComponent<ScoreStore>().MyInfo[47];

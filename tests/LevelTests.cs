@@ -194,6 +194,17 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void AnObjectTheHandNeverTouchedShowsItsOutlineOnTheFloor()
+    {
+        GameObject toy = null;
+        var l = Begin(extras: s => toy = LevelScene.Draggable("Toy", new Vector3(0, 0, 0)));
+        var outline = toy.GetComponent<Outline>();
+        outline.enabled = false;
+        toy.SendMessage("OnCollisionStay2D", new Collision2D(l.Wall.GetComponent<Collider2D>()));
+        Assert.True(outline.enabled);
+    }
+
+    [Fact]
     public void AfterAPullWallsHurtAgainAndTheOpenBottleWins()
     {
         GameObject toy = null;
@@ -228,6 +239,21 @@ public class LevelTests : GameTest
         Assert.False(l.Hand.touchMe);
         Assert.False(toy.GetComponent<Rigidbody2D>().isKinematic);
         Assert.InRange(l.Roll.rotationstack.Count, stack - 16, stack - 14);
+    }
+
+    [Theory]
+    [InlineData(true, 0.05f)] // taken at once: the trail is shorter than the rewind
+    [InlineData(false, 1f)]   // an object with no body of its own
+    public void AnObjectLetGoEarlyOrWithoutABodyStillFreesTheArm(bool body, float after)
+    {
+        GameObject toy = null;
+        var l = Begin(extras: s => { toy = LevelScene.Draggable("Toy", new Vector3(0, 0, 0)); if (!body) { Object.DestroyImmediate(toy.GetComponent<Rigidbody2D>()); toy.GetComponent<DraggableObjects>().drophelp = true; } });
+        Host.RunFor(after);
+        LevelScene.Touch(toy);
+        Assert.True(Host.RunUntil(() => l.Move.movementon, 300));
+        Assert.False(l.Roll.rollingback);
+        Assert.Equal(0, l.Hand.animaattori.GetInteger("Grab"));
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact]

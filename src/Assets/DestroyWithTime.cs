@@ -24,7 +24,7 @@ public class DestroyWithTime : MonoBehaviour
         GetComponents<AudioSource>()[1].enabled = true;
         this.gameObject.GetComponent<SpriteRenderer>().sprite = null;
         this.gameObject.GetComponent<CircleCollider2D>().enabled = false;
-        this.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.gameObject.transform.rotation = Quaternion.identity;
         this.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         explosion.SetActive(true);
         explos[Random.Range(0, explos.Length)].GetComponent<AudioSource>().Play();

@@ -129,7 +129,7 @@ public class DropSound : MonoBehaviour
                     || coll.gameObject.tag == "Tool" || coll.gameObject.tag == "DangerZone" || coll.gameObject.tag == "HurtsArm")
                 {
 
-                    if (sounds != null && !wtf)
+                    if (sounds != null && sounds.Length > 0 && !wtf)
                     {
                         int randomSound = Random.Range(0, sounds.Length);
                         if (sounds[randomSound] != null)

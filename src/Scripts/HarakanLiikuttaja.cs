@@ -64,7 +64,7 @@ public class HarakanLiikuttaja : MonoBehaviour
         {
             if (transform.position != moveToThis.transform.position)
             {
-                transform.position = Vector2.MoveTowards(transform.position, moveToThis.transform.position, speed);
+                transform.position = Vector2.MoveTowards(transform.position, moveToThis.transform.position, speed * Time.deltaTime * Application.targetFrameRate);
             }
         }
 
@@ -122,6 +122,7 @@ public class HarakanLiikuttaja : MonoBehaviour
                 else if (GameObject.FindGameObjectWithTag("Player").GetComponent<HandCollide>().nameofscene == "OldBoss")
                 {
                     moveToThis = karkupaikka;
+                    singles = true;
                     harakka1.GetComponent<Animator>().SetTrigger("PUFF");
                     GameObject.Find("ENDER").GetComponent<ENDSCRIPTI>().endthis();
                     kuinkausein = 999;

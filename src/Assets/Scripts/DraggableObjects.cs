@@ -235,7 +235,7 @@ public class DraggableObjects : MonoBehaviour {
 		}
 	}
 	void OnCollisionStay2D(Collision2D coll){
-		if (GetComponent <Collider2D>().IsTouching(playeri) == false && coll.gameObject.tag != "Player" && gameObject.GetComponent <Outline>() && !gameObject.GetComponent <Outline>().enabled &&
+		if ((playeri == null || GetComponent <Collider2D>().IsTouching(playeri) == false) && coll.gameObject.tag != "Player" && gameObject.GetComponent <Outline>() && !gameObject.GetComponent <Outline>().enabled &&
 			gameObject.tag != "TickingBomb" && gameObject.GetComponent<Rigidbody2D> ().isKinematic == false
 			&& !GetComponent <TagChange>()) {
 			gameObject.GetComponent<Outline>().enabled = true;
@@ -248,10 +248,8 @@ public class DraggableObjects : MonoBehaviour {
 	}
 
 	void OnTriggerStay2D(Collider2D other){
-		if (playeri != null) {
-			if (!playeri.gameObject.GetComponentInParent <RollBackPositions> ().grabber.rb) {
-				return;
-			}
+		if (playeri == null || !playeri.gameObject.GetComponentInParent <RollBackPositions> ().grabber.rb) {
+			return;
 		}
 		if (other.gameObject.tag == "WebZone" 
 		         && gameObject.tag != "Pullo"){

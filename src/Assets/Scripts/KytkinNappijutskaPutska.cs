@@ -39,20 +39,18 @@ public class KytkinNappiJutskaPutska : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        StopCoroutine("UpAndDown");
-
         if (coll == aktivaattori)
         {
+            StopCoroutine("UpAndDown");
             StartCoroutine("UpAndDown");
         }
     }
 
     void OnTriggerExit2D(Collider2D coll)
     {
-        StopAllCoroutines();
-
         if (coll == aktivaattori)
         {
+            StopAllCoroutines();
             StartCoroutine("DownAndUp");
         }
     }

@@ -23,7 +23,7 @@ public class OpenSomethingScript : MonoBehaviour {
 			{ print ("aika cool, päästiin tuhoamaan"); Destroy(GameObject.FindGameObjectsWithTag("SaveMe")[0]);}
 			
 		savethis2= GameObject.FindGameObjectsWithTag("SaveMe2"); // seuraa tagia. uusin: lisää
-			if (GameObject.FindGameObjectsWithTag("SaveMe2").Length > 2)
+			if (GameObject.FindGameObjectsWithTag("SaveMe2").Length > 3)
 			{ print ("aika cool, päästiin tuhoamaan pilviä"); Destroy(GameObject.FindGameObjectsWithTag("SaveMe2")[2]);Destroy(GameObject.FindGameObjectsWithTag("SaveMe2")[3]);}
 		
 		}

@@ -39,13 +39,14 @@ public class Projectile : MonoBehaviour {
 			this.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
 		}
 		float startTime = Time.time;
+		float startFade = fade;
 
 		spriteColor.a = fade;
 		sprite.color = spriteColor;
 		startTime = Time.time;
 		while (fade > 0)
 		{
-			fade = Mathf.Lerp(1f, 0f, (Time.time - startTime) / fadeOutTime);
+			fade = Mathf.Lerp(startFade, 0f, (Time.time - startTime) / fadeOutTime);
 
 			spriteColor.a = fade;
 			sprite.color = spriteColor;

@@ -39,7 +39,7 @@ public class SpiderScript : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D playa)
     {
-        if (this.gameObject.name == "RatRunneri" && spida)
+        if (this.gameObject.name == "RatRunneri" && spida && playa.gameObject.tag == "Player")
         {
             spida.GetComponent<Animator>().SetTrigger("ScaryHuman");
             if (spida.GetComponent<AudioSource>())

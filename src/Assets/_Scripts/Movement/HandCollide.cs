@@ -410,7 +410,7 @@ public class HandCollide : MonoBehaviour
                 GrabThisObject.GetComponent<Rigidbody2D>().isKinematic = false;
             }
 
-            if (GrabThisObject != null)
+            if (GrabThisObject != null && GrabThisObject.GetComponent<Rigidbody2D>())
             {
                 GrabThisObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
             }
@@ -428,7 +428,7 @@ public class HandCollide : MonoBehaviour
             rollbackpositions.rollingback = true;
 
             int x = rollbackpositions.trailrender.centerPositions.Count;
-            while (rollbackpositions.trailrender.centerPositions.Count > x - 15)
+            while (rollbackpositions.trailrender.centerPositions.Count > x - 15 && rollbackpositions.rotationstack.Count != 0)
             {
                 PopStack();
                 yield return new WaitForSeconds(0);

@@ -84,7 +84,7 @@ public class CollectScript : MonoBehaviour
         {
 
             yield return new WaitForSeconds(0.005f);
-            timecounter += 0.005f;
+            timecounter += Time.deltaTime;
 
 
             //if player roll backwards hits first rotation when object is collected
