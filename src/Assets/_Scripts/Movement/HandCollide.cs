@@ -408,10 +408,6 @@ public class HandCollide : MonoBehaviour
             if (GrabThisObject && GrabThisObject.GetComponent<Rigidbody2D>())
             {
                 GrabThisObject.GetComponent<Rigidbody2D>().isKinematic = false;
-            }
-
-            if (GrabThisObject != null && GrabThisObject.GetComponent<Rigidbody2D>())
-            {
                 GrabThisObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
             }
 
