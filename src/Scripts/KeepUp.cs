@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class KeepUp : MonoBehaviour {
 
-    Quaternion moo;
+    Quaternion alkukierto;
 	// Use this for initialization
 	void Start () {
-        moo = transform.rotation;
+        alkukierto = transform.rotation;
 	}
     float laskuri;
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class KeepUp : MonoBehaviour {
         }
         else
         {
-            transform.rotation = moo;
+            transform.rotation = alkukierto;
         }
 	}
 }

@@ -510,11 +510,11 @@ public class HandCollide : MonoBehaviour
                 sykkimys = true;
                 if (GameObject.FindGameObjectsWithTag("HurtsArm").Length > 0)
                 {
-                    for (int ovominnonkuningasmikahaasetognomadolfyllakuoesopo = 0; ovominnonkuningasmikahaasetognomadolfyllakuoesopo < GameObject.FindGameObjectsWithTag("HurtsArm").Length; ovominnonkuningasmikahaasetognomadolfyllakuoesopo++)
+                    for (int i = 0; i < GameObject.FindGameObjectsWithTag("HurtsArm").Length; i++)
                     {
-                        if (GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo].GetComponent<MeshRenderer>() && GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo].GetComponent<MeshRenderer>().material.name == "Käs (Instance)")
+                        if (GameObject.FindGameObjectsWithTag("HurtsArm")[i].GetComponent<MeshRenderer>() && GameObject.FindGameObjectsWithTag("HurtsArm")[i].GetComponent<MeshRenderer>().material.name == "Käs (Instance)")
                         {
-                            traili = GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo];
+                            traili = GameObject.FindGameObjectsWithTag("HurtsArm")[i];
                             break;
                         }
                         else
@@ -540,11 +540,11 @@ public class HandCollide : MonoBehaviour
                         GameObject.Find("PicStorage").GetComponent<AudioSource>().Play();
                         if (GameObject.FindGameObjectsWithTag("HurtsArm").Length > 0)
                         {
-                            for (int ovominnonkuningasmikahaasetognomadolfyllakuoesopo = 0; ovominnonkuningasmikahaasetognomadolfyllakuoesopo < GameObject.FindGameObjectsWithTag("HurtsArm").Length; ovominnonkuningasmikahaasetognomadolfyllakuoesopo++)
+                            for (int i = 0; i < GameObject.FindGameObjectsWithTag("HurtsArm").Length; i++)
                             {
-                                if (GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo].GetComponent<MeshRenderer>() && GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo].GetComponent<MeshRenderer>().material.name == "Käs (Instance)")
+                                if (GameObject.FindGameObjectsWithTag("HurtsArm")[i].GetComponent<MeshRenderer>() && GameObject.FindGameObjectsWithTag("HurtsArm")[i].GetComponent<MeshRenderer>().material.name == "Käs (Instance)")
                                 {
-                                    traili = GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo];
+                                    traili = GameObject.FindGameObjectsWithTag("HurtsArm")[i];
                                     break;
                                 }
                                 else
@@ -768,12 +768,12 @@ public class HandCollide : MonoBehaviour
     public IEnumerator rollbackhand()
     {
         PointsScript.instance.HideButtons();
-        for (int ovominnonkuningasmikahaasetognomadolfyllakuoesopo = 0; ovominnonkuningasmikahaasetognomadolfyllakuoesopo < GameObject.FindGameObjectsWithTag("HurtsArm").Length; ovominnonkuningasmikahaasetognomadolfyllakuoesopo++)
+        for (int i = 0; i < GameObject.FindGameObjectsWithTag("HurtsArm").Length; i++)
         {
             GameObject cat = null;
-            if (GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo])
+            if (GameObject.FindGameObjectsWithTag("HurtsArm")[i])
             {
-                cat = GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo];
+                cat = GameObject.FindGameObjectsWithTag("HurtsArm")[i];
             }
 
             if (cat.GetComponent<PolygonCollider2D>() && nameofscene == "Sewer2")
@@ -948,12 +948,12 @@ public class HandCollide : MonoBehaviour
     {
         PlayerPrefs.SetInt("powerupnumber", 0);                                 // TÄMÄ PUSKEE VIIMEISEN ASIAN MISSÄ OLET(varsinkin jos et päässyt hakemaan esim. vipua)
         PlayerPrefs.Save();
-        for (int ovominnonkuningasmikahaasetognomadolfyllakuoesopo = 0; ovominnonkuningasmikahaasetognomadolfyllakuoesopo < GameObject.FindGameObjectsWithTag("HurtsArm").Length; ovominnonkuningasmikahaasetognomadolfyllakuoesopo++)
+        for (int i = 0; i < GameObject.FindGameObjectsWithTag("HurtsArm").Length; i++)
         {
             GameObject cat = null;
-            if (GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo])
+            if (GameObject.FindGameObjectsWithTag("HurtsArm")[i])
             {
-                cat = GameObject.FindGameObjectsWithTag("HurtsArm")[ovominnonkuningasmikahaasetognomadolfyllakuoesopo];
+                cat = GameObject.FindGameObjectsWithTag("HurtsArm")[i];
             }
 
             if (cat.GetComponent<PolygonCollider2D>() && nameofscene == "Sewer2")

@@ -139,9 +139,9 @@ public class CameraScript : MonoBehaviour
             yield return new WaitForFixedUpdate();
             if (camTarget != null)
             {
-                float tarY = camTarget.transform.position.x;
-                float tarX = camTarget.transform.position.y;
-                transform.position = new Vector3(tarY, tarX, -10);
+                float tarX = camTarget.transform.position.x;
+                float tarY = camTarget.transform.position.y;
+                transform.position = new Vector3(tarX, tarY, -10);
             }
         }
     }
