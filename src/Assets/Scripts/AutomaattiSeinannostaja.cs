@@ -125,7 +125,7 @@ public class AutomaattiSeinannostaja : MonoBehaviour
         if (collision.gameObject == nut1 && nut1laskee) {
             suuntaN1 = -1;
             nut1laskee = false;
-            if (dothisN1 == 20) {
+            if (dothisN1 == until) {
                 dothisN1 = dothisN1 - 1;
                 StartCoroutine(lasketataN1());
             }
@@ -134,7 +134,7 @@ public class AutomaattiSeinannostaja : MonoBehaviour
         {
             suuntaN2 = -1;
             nut2laskee = false;
-            if (dothisN2 == 20)
+            if (dothisN2 == until)
             {
                 dothisN2 = dothisN2 - 1;
                 StartCoroutine(lasketataN2());
@@ -144,7 +144,7 @@ public class AutomaattiSeinannostaja : MonoBehaviour
         {
             suuntaB = -1;
             boltlaskee = false;
-            if (dothisB == 20)
+            if (dothisB == until)
             {
                 dothisB = dothisB - 1;
                 StartCoroutine(lasketataB());

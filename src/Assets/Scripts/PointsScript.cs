@@ -129,55 +129,55 @@ public class PointsScript : MonoBehaviour
             if (nextKerattava.name == "DoorOpen" && SceneManager.GetActiveScene().name == "Party3")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "DoorOpen" && SceneManager.GetActiveScene().name == "Holidays3")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "DoorOpen" && SceneManager.GetActiveScene().name == "Eldercare1")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("Apuri").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "Adult35_drawer" && SceneManager.GetActiveScene().name == "Work2")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("VetoKahva").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("VetoKahva").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "Adult35_drawer" && SceneManager.GetActiveScene().name == "Holidays3")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("VetoKahva").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("VetoKahva").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "Adult35_drawer (3)" && SceneManager.GetActiveScene().name == "Holidays3")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("VetoKahva2").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("VetoKahva2").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.name == "ChairBack" && SceneManager.GetActiveScene().name == "Work2")
             {
                 GameObject go;
-                go = Instantiate(osoitin, GameObject.Find("Handle").transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, GameObject.Find("Handle").transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (!nextKerattava.GetComponentInChildren<CollectScript>())
             {
                 GameObject go;
-                go = Instantiate(osoitin, nextKerattava.transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, nextKerattava.transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
             else if (nextKerattava.GetComponentInChildren<CollectScript>() && nextKerattava.name == "RopeThing")
             {
                 GameObject go;
-                go = Instantiate(osoitin, nextKerattava.transform.position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, nextKerattava.transform.position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform);
             }
 
@@ -185,7 +185,7 @@ public class PointsScript : MonoBehaviour
             else
             {
                 GameObject go;
-                go = Instantiate(osoitin, nextKerattava.transform.GetChild(0).position, Quaternion.identity) as GameObject;
+                go = Instantiate(osoitin, nextKerattava.transform.GetChild(0).position, Quaternion.identity);
                 go.transform.SetParent(nextKerattava.transform.GetChild(0).transform);
             }
 

@@ -180,8 +180,8 @@ public class SpawnPlayer : MonoBehaviour
                 hands = Resources.Load("Prefabs/PivotGloveBaby", typeof(GameObject)) as GameObject;
             }
 
-            hands.GetComponent<HandCollide>().handi.GetComponent<SpriteRenderer>().color = (Color)new Color32(0, 139, 255, 255);
-            hands.GetComponent<HandCollide>().thumb.GetComponent<SpriteRenderer>().color = (Color)new Color32(0, 139, 255, 255);
+            hands.GetComponent<HandCollide>().handi.GetComponent<SpriteRenderer>().color = new Color32(0, 139, 255, 255);
+            hands.GetComponent<HandCollide>().thumb.GetComponent<SpriteRenderer>().color = new Color32(0, 139, 255, 255);
             hands.GetComponent<HandCollide>().handi.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("Brown/Hand_frameBlue", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;
             hands.GetComponent<RollBackPositions>().wristband = Resources.Load("Sprites/bluewristband", typeof(Sprite)) as Sprite;
 
@@ -249,8 +249,8 @@ public class SpawnPlayer : MonoBehaviour
                 hands = Resources.Load("Prefabs/PivotGloveBaby", typeof(GameObject)) as GameObject;
             }
 
-            hands.GetComponent<HandCollide>().handi.GetComponent<SpriteRenderer>().color = (Color)new Color32(0, 172, 0, 255);
-            hands.GetComponent<HandCollide>().thumb.GetComponent<SpriteRenderer>().color = (Color)new Color32(0, 172, 0, 255);
+            hands.GetComponent<HandCollide>().handi.GetComponent<SpriteRenderer>().color = new Color32(0, 172, 0, 255);
+            hands.GetComponent<HandCollide>().thumb.GetComponent<SpriteRenderer>().color = new Color32(0, 172, 0, 255);
             hands.GetComponent<HandCollide>().handi.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("Brown/Hand_frameGreen", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;
             hands.GetComponent<RollBackPositions>().wristband = Resources.Load("Sprites/greenwristband", typeof(Sprite)) as Sprite;
 

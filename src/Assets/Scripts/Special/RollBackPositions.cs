@@ -644,7 +644,7 @@ public class RollBackPositions : MonoBehaviour
         {
             if (PointsScript.instance.HelpNumber == 6)
             {
-                arttu = (GameObject)Instantiate(Resources.Load("Prefabs/ApuStripe", typeof(GameObject)) as GameObject);
+                arttu = Instantiate(Resources.Load("Prefabs/ApuStripe", typeof(GameObject)) as GameObject);
                 arttu.GetComponent<AudioSource>().clip = Resources.Load("Sprites/HelpNumbers/Hmm", typeof(AudioClip)) as AudioClip;
                 arttu.GetComponent<AudioSource>().Play();
             }
