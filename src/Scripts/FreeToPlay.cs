@@ -233,7 +233,7 @@ public class FreeToPlay : MonoBehaviour
 	IEnumerator lataapowerinfo ()
 	{
 		WWWForm form = new WWWForm ();
-		string id = GetComponent<GetPlayerScores> ().iddqd.ToString ();
+		string id = GetComponent<GetPlayerScores> ().playerID.ToString ();
 		form.AddField ("playerID", id);
 		var download = new WWW (powerurl, form);
 		yield return download;

@@ -5,14 +5,14 @@ using UnityEngine;
 // Hakee palvelimelta pelaajan ja kavereiden tulosrivit (id:nimi:eteneminen:45 tason pituudet) ScoreStorelle.
 public class GetPlayerScores : MonoBehaviour
 {
-    public long iddqd; // pelaajan id
+    public long playerID; // pelaajan id
 
     string playerURL = "http://scores.example/getplayerscores.php?";
     string friendURL = "http://scores.example/getfriendscores.php?";
 
     public void GetPlayerScoret(long id)
     {
-        iddqd = id;
+        playerID = id;
         StartCoroutine(HaePelaaja(id));
     }
 
@@ -26,7 +26,7 @@ public class GetPlayerScores : MonoBehaviour
         }
         else
         {
-            // ei yhteytta: tehdaan rivi itse, kuten MenuManagerin ja ScoreBoardScriptin varapolut
+            // ei yhteytta: tehdaan rivi itse
             GetComponent<ScoreStore>().MakeOnFly(GetComponent<DontDestroy>().nimi, id);
         }
     }

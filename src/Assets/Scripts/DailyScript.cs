@@ -70,7 +70,7 @@ public class DailyScript : MonoBehaviour {
 	//kolikoiden alkuarvon ja päivän bonuksen asetus, ensimmäisellä kerralla
 	//Näitä on kaksi samanlaista
 
-    IEnumerator ASD0()
+    IEnumerator EkaBonus()
     {
 		string jeesus = "http://game-server.example/gettime.php";
 		WWW hs_post = new WWW(jeesus);
@@ -155,7 +155,7 @@ public class DailyScript : MonoBehaviour {
 
 	//Kolikoiden ja bonuskortin palkinnon määrittelys aikojen kepulla, ei ensimmäisellä kerralla
 
-    IEnumerator ASD()
+    IEnumerator PaivaBonus()
     {
         osoitin.GetComponent<RectTransform>().position = GameObject.Find("2 (" + laskuri + ")").GetComponent<RectTransform>().position;
 		string jeesus = "http://game-server.example/gettime.php";
@@ -334,12 +334,12 @@ public class DailyScript : MonoBehaviour {
         if (laskuri == 0)
 	        {
                 osoitin.GetComponent<RectTransform>().position = GameObject.Find("2 (" + 1 + ")").GetComponent<RectTransform>().position;
-                StartCoroutine(ASD0());
+                StartCoroutine(EkaBonus());
 	        }
 	        else if (laskuri > 0)
 	        {
                 print(laskuri);
-                StartCoroutine(ASD());
+                StartCoroutine(PaivaBonus());
 	        }
 	}
 

@@ -38,7 +38,7 @@ public class PropsNamer : MonoBehaviour {
 
 		if (GameObject.Find ("StorePopUp")) {
 			if (!name.Contains ("Description")) {
-				GetComponent<Text> ().text = GameObject.Find ("StorePopUp").GetComponent<ShopScript> ().asdasd.GiveInfo (gameObject.name);
+				GetComponent<Text> ().text = GameObject.Find ("StorePopUp").GetComponent<ShopScript> ().purchaser.GiveInfo (gameObject.name);
 			}
 		} else {
 			if (!name.Contains ("Description")) {

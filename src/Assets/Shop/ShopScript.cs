@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 public class ShopScript : MonoBehaviour {
     public GameObject taustapimeys;
     public GameObject storecoins;
-    public Purchaser asdasd;
+    public Purchaser purchaser;
     public GameObject pack1;
     public GameObject pack2;
     public GameObject pack3;
@@ -111,7 +111,7 @@ public class ShopScript : MonoBehaviour {
             }
         }
         StartCoroutine(slowlylive());
-        asdasd = GameObject.Find("Ads").GetComponent<Purchaser>();
+        purchaser = GameObject.Find("Ads").GetComponent<Purchaser>();
         paivitakoliket();
         adplace = GameObject.Find("Ads").GetComponent<Ads>();
         PlayerPrefs.SetInt("MoreStaminaAd", 0);
@@ -213,120 +213,120 @@ public class ShopScript : MonoBehaviour {
     }
 
     public void BuyRemoveAds() {
-        asdasd.powerinimi = asdasd.s[24];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[24];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F11").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDNoAds, ShopScript.YiJie_NoAdsPrice, 1);
     }
 
     public void BuyNoob() {
-        asdasd.powerinimi = asdasd.s[0];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[0];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F1").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDNoobpack, ShopScript.YiJie_NoobpackPrice, 1);
     }
 
     public void BuyEconomic() {
-        asdasd.powerinimi = asdasd.s[3];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[3];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F2").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDEconomy, ShopScript.YiJie_EconomyPrice, 1);
     }
 
     public void BuyEconomic2() {
-        asdasd.powerinimi = asdasd.s[27];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[27];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F12").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDEconomy2, ShopScript.YiJie_Economy2Price, 1);
     }
 
     public void BuyEconomic3() {
-        asdasd.powerinimi = asdasd.s[30];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[30];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F13").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDEconomy3, ShopScript.YiJie_Economy3Price, 1);
     }
 
     public void BuyDeluxe() {
-        asdasd.powerinimi = asdasd.s[6];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[6];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F3").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDDeluxe, ShopScript.YiJie_DeluxePrice, 1);
     }
 
     public void BuyGreen() {
-        asdasd.powerinimi = GameObject.Find("propname2").GetComponent<Text>().text;
+        purchaser.powerinimi = GameObject.Find("propname2").GetComponent<Text>().text;
         GameObject.Find("F4").GetComponent<Button>().interactable = false;
         GameObject.Find("lisanappiG1").GetComponent<Button>().interactable = false;
         StartCoroutine(CheckCoins("hanska"));
     }
 
     public void BuyBlue() {
-        asdasd.powerinimi = asdasd.s[9];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[9];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F5").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDBlueGlove, ShopScript.YiJie_BlueGlovePrice, 1);
     }
 
     public void BuyRed() {
-        asdasd.powerinimi = asdasd.s[12];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[12];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F6").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDRedGlove, ShopScript.YiJie_RedGlovePrice, 1);
     }
 
     public void BuyLVL1() {
-        asdasd.powerinimi = GameObject.Find("propname3").GetComponent<Text>().text;
+        purchaser.powerinimi = GameObject.Find("propname3").GetComponent<Text>().text;
         GameObject.Find("F7").GetComponent<Button>().interactable = false;
         GameObject.Find("lisanappiG2").GetComponent<Button>().interactable = false;
         StartCoroutine(CheckCoins("vinkki"));
     }
 
     public void BuyLVL2() {
-        asdasd.powerinimi = asdasd.s[18];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[18];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F8").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDHint2, ShopScript.YiJie_Hint2Price, 1);
     }
 
     public void BuyLVL3() {
-        asdasd.powerinimi = asdasd.s[21];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[21];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F9").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDHint3, ShopScript.YiJie_Hint3Price, 1);
     }
 
     public void BuyStamina() {
-        asdasd.powerinimi = asdasd.s[15];
-        if (asdasd.powerinimi.Contains("(Grab The Bottle Free)")) {
-            asdasd.powerinimi = asdasd.powerinimi.Remove(asdasd.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
+        purchaser.powerinimi = purchaser.s[15];
+        if (purchaser.powerinimi.Contains("(Grab The Bottle Free)")) {
+            purchaser.powerinimi = purchaser.powerinimi.Remove(purchaser.powerinimi.IndexOf(" (Grab The Bottle Free)"), " (Grab The Bottle Free)".Length);
         }
         spritusSanctus = GameObject.Find("F10").GetComponent<Image>().sprite;
         GoToPay(ShopScript.kProductIDStaminaPlus, ShopScript.YiJie_StaminaPlusPrice, 1);
     }
 
     public void AdStamina() {
-        asdasd.powerinimi = GameObject.Find("propname1").GetComponent<Text>().text;
+        purchaser.powerinimi = GameObject.Find("propname1").GetComponent<Text>().text;
         GameObject.Find("StorePopUp").GetComponent<ShopScript>().pimeyte2.SetActive(true);
         if(adplace.rewardedAd != null) {
             GameObject.Find("HintButBut").GetComponent<Button>().interactable = false;
@@ -347,7 +347,7 @@ public class ShopScript : MonoBehaviour {
     }
 
     public void AdGlove() {
-        asdasd.powerinimi = GameObject.Find("propname2").GetComponent<Text>().text;
+        purchaser.powerinimi = GameObject.Find("propname2").GetComponent<Text>().text;
         GameObject.Find("StorePopUp").GetComponent<ShopScript>().pimeyte2.SetActive(true);
         if(adplace.rewardedAd != null) {
             GameObject.Find("HintButBut").GetComponent<Button>().interactable = false;
@@ -368,7 +368,7 @@ public class ShopScript : MonoBehaviour {
     }
 
     public void AdHint() {
-        asdasd.powerinimi = GameObject.Find("propname3").GetComponent<Text>().text;
+        purchaser.powerinimi = GameObject.Find("propname3").GetComponent<Text>().text;
         GameObject.Find("StorePopUp").GetComponent<ShopScript>().pimeyte2.SetActive(true);
         if(adplace.rewardedAd != null) {
             GameObject.Find("HintButBut").GetComponent<Button>().interactable = false;
@@ -480,7 +480,7 @@ public class ShopScript : MonoBehaviour {
                         GameObject tamaonpaska = Instantiate(Resources.Load("Prefabs/SuccessPopUp", typeof(GameObject)) as GameObject, GameObject.Find("ForShop").transform);
                         tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = spritusSanctus;
                         tamaonpaska.name = "SuccessPopUp";
-                        tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                        tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                         tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                     }
                 } else {
@@ -488,7 +488,7 @@ public class ShopScript : MonoBehaviour {
                         GameObject tamaonpaska = Instantiate(Resources.Load("Prefabs/SuccessPopUp", typeof(GameObject)) as GameObject, GameObject.Find("Canvas").transform);
                         tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = spritusSanctus;
                         tamaonpaska.name = "SuccessPopUp";
-                        tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                        tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                         tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                     }
                 }
@@ -565,7 +565,7 @@ public class ShopScript : MonoBehaviour {
                     GameObject tamaonpaska = Instantiate(Resources.Load("Prefabs/SuccessPopUp", typeof(GameObject)) as GameObject, GameObject.Find("ForShop").transform);
                     tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = spritusSanctus;
                     tamaonpaska.name = "SuccessPopUp";
-                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                     tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                 }
             } else {
@@ -573,7 +573,7 @@ public class ShopScript : MonoBehaviour {
                     GameObject tamaonpaska = Instantiate(Resources.Load("Prefabs/SuccessPopUp", typeof(GameObject)) as GameObject, GameObject.Find("Canvas").transform);
                     tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = spritusSanctus;
                     tamaonpaska.name = "SuccessPopUp";
-                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                     tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                 }
             }
@@ -734,7 +734,7 @@ public class ShopScript : MonoBehaviour {
                             }
                             tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = GameObject.Find("StorePopUp").GetComponent<ShopScript>().spritusSanctus;
                             tamaonpaska.name = "SuccessPopUp";
-                            tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                            tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                             tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                         }
                         if (GameObject.Find("NoStaminaPopUp")) {
@@ -757,7 +757,7 @@ public class ShopScript : MonoBehaviour {
                     }
                     tamaonpaska.GetComponent<ReviewScript>().powerupimage.sprite = GameObject.Find("StorePopUp").GetComponent<ShopScript>().spritusSanctus;
                     tamaonpaska.name = "SuccessPopUp";
-                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = asdasd.powerinimi;
+                    tamaonpaska.transform.FindChild("PowerUpNimike").gameObject.GetComponent<Text>().text = purchaser.powerinimi;
                     tamaonpaska.GetComponent<Animator>().SetTrigger("getu");
                 }
                 buyItem = null;
