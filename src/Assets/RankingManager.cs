@@ -178,7 +178,7 @@ public class RankingManager : MonoBehaviour
             {
                 for (int a = 0; a < ScoreStorageSystem.GetComponent<ScoreStore>().FriendList.Count; a++)
                 {
-                    GameObject FriendSpaceMeister = Instantiate(FriendShowSpace, FriendShowSpace.transform.parent, true) as GameObject;
+                    GameObject FriendSpaceMeister = Instantiate(FriendShowSpace, FriendShowSpace.transform.parent, true);
                     FriendSpaceMeister.GetComponent<FriendLevelRanking>().MakeScore(ScoreStore1.FriendList[a][0], ScoreStore1.FriendList[a][1], float.Parse(ScoreStore1.FriendList[a][2]));
                     FriendSpaceMeister.transform.localPosition = new Vector3(positiotaulukko[positiotaulukko.Count - 1].transform.localPosition.x, positiotaulukko[positiotaulukko.Count - 1].transform.localPosition.y);
                     FriendSpaceMeister.name = "F" + (positiotaulukko.Count + 1).ToString();

@@ -202,7 +202,7 @@ public class ScoreStore : MonoBehaviour
         int t = 0;
         while (t < friendIDt.Count)
         {
-            if ((bool)this.gameObject.transform.Find(friendIDt[t].ToString()) == false)
+            if (this.gameObject.transform.Find(friendIDt[t].ToString()) == false)
             {
                 string stringToDownload = "https://graph.facebook.com/" + friendIDt[t].ToString() + "/picture?type=square&height=128&width=128";
                 WWW url = null;

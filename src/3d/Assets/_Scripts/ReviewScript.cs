@@ -209,7 +209,7 @@ public class ReviewScript : MonoBehaviour {
     public void AvaaShoppi()
     {
 
-        GameObject StorePopUp = Instantiate(Resources.Load("Prefabs/StorePopUp", typeof(GameObject)) as GameObject) as GameObject;
+        GameObject StorePopUp = Instantiate(Resources.Load("Prefabs/StorePopUp", typeof(GameObject)) as GameObject);
         StorePopUp.name = "StorePopUp";
         GameObject.Find("BuyButton").GetComponent<Button>().interactable = false;
         GameObject.Find("Ads").GetComponent<Purchaser>().BuyStamina();
