@@ -4,7 +4,7 @@ public class Lintukoto : MonoBehaviour {
 
 
 
-    bool stopchecking = true;
+    bool keepchecking = true;
     public GameObject rope;
 	// Use this for initialization
 	void Start () {
@@ -14,9 +14,9 @@ public class Lintukoto : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-		if(rope && rope.GetComponent<DangerZone>().destroyingItself && stopchecking == true)
+		if(rope && rope.GetComponent<DangerZone>().destroyingItself && keepchecking == true)
         {
-            stopchecking = false;
+            keepchecking = false;
             gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
         }
 	}
